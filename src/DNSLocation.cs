@@ -503,7 +503,7 @@ namespace VELVETO {
                   ((DNM_Display)DNM).Build_Command_List(CmdLst);
                }
                else if (DNM.DNM_Model == DNM_GateWay.Module_Number) {
-                  ((DNM_Display)DNM).Build_Command_List(CmdLst);
+                  ((DNM_GateWay)DNM).Build_Command_List(CmdLst);
                }
                else if (DNM.DNM_Model == DNM_Manager.Module_Number) {
                   ((DNM_Manager)DNM).Build_Command_List(CmdLst);

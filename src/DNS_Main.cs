@@ -148,7 +148,7 @@ namespace VELVETO
         /// </summary>
         private void DNS_Main_Load(object sender, EventArgs e)
         {
-            String Empty_DB_File = Application.StartupPath + "\\" + "DataNetSystem" + ".dnsdb";
+            String Empty_DB_File = Path.Combine(Application.StartupPath, "DataNetSystem" + ".dnsdb");
 
             try
             {
@@ -185,7 +185,7 @@ namespace VELVETO
                 // copied in.
                 if ((DNS_Db_File.Length==0)||(!Directory.Exists(DNS_Db_Folder)))
                 {
-                    DNS_Db_File = DNS_Db_Folder + "\\" + "Sample Project" + ".dnsdb";
+                    DNS_Db_File = Path.Combine(DNS_Db_Folder, "Sample Project" + ".dnsdb");
                 }
 
                 if (!Directory.Exists(DNS_Db_Folder))
@@ -234,7 +234,7 @@ namespace VELVETO
             {
                 // Save the project name.
                 DNS_Project_Name = F.Project_Name;
-                DNS_Db_File = DNS_Db_Folder + "\\" + DNS_Project_Name + ".dnsdb";
+                DNS_Db_File = Path.Combine(DNS_Db_Folder, DNS_Project_Name + ".dnsdb");
                 DNSDatabase.Build_Database(DNS_Db_File, DNS_Project_Name);
                 DNS_Db = new DNSDatabase(DNS_Db_File);
                 DNS_Db.Load_Project();
@@ -255,7 +255,7 @@ namespace VELVETO
         public void Add_Libary_Images()
         {
             DNSImage Img;
-            foreach(string FilePath in Directory.GetFiles(Application.StartupPath + "\\DNSShapes"))
+            foreach(string FilePath in Directory.GetFiles(Path.Combine(Application.StartupPath, "DNSShapes")))
             {
                 Img = new DNSImage();
                 if (Img.Load_Image(FilePath))
@@ -285,7 +285,7 @@ namespace VELVETO
             if (F.ShowDialog() == DialogResult.OK)
             {
                 DNS_Project_Name = F.Project_Name;
-                DNS_Db_File = DNS_Db_Folder + "\\" + DNS_Project_Name + ".dnsdb";
+                DNS_Db_File = Path.Combine(DNS_Db_Folder, DNS_Project_Name + ".dnsdb");
                 DNSDatabase.Build_Database(DNS_Db_File, DNS_Project_Name);
                 DNS_Db = new DNSDatabase(DNS_Db_File);
                 DNS_Db.Load_Project();
@@ -334,7 +334,7 @@ namespace VELVETO
                 // Save the project name.
                 String Old_DNS_Db_File = DNS_Db_File;
                 DNS_Project_Name = F.Project_Name;
-                DNS_Db_File = DNS_Db_Folder + "\\" + DNS_Project_Name + ".dnsdb";
+                DNS_Db_File = Path.Combine(DNS_Db_Folder, DNS_Project_Name + ".dnsdb");
                 // DNS_Db is reopened on the new path even if the copy failed and logged an error.
                 Rename_Old_File(DNS_Db_File, Old_DNS_Db_File);
                 DNS_Db = new DNSDatabase(DNS_Db_File);

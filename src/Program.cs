@@ -14,7 +14,7 @@ namespace VELVETO
             // Visual styles must be enabled before any form is created.
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
-            Application.Run(new VELVETO_Main());
+            Application.Run(new DNS_Main());
         }
     }
 }

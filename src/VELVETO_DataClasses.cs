@@ -51,8 +51,8 @@ namespace VELVETO
         public void Scale_To_Zoom(int Zoom_Lvl)
         {
             // This multiplies in place, so calling it twice scales twice.
-            X *= VELVETOSupport.Scaling_Values[Zoom_Lvl];
-            Y *= VELVETOSupport.Scaling_Values[Zoom_Lvl];
+            X *= DNSSupport.Scaling_Values[Zoom_Lvl];
+            Y *= DNSSupport.Scaling_Values[Zoom_Lvl];
         }
 
         public Point64(Point64 Val) // class new constructor using a copy of another Point
@@ -66,16 +66,16 @@ namespace VELVETO
             long X_Tmp, Y_Tmp;
             // Integer division truncates toward zero, so positions finer than one zoom step are
             // lost. The int cast also overflows silently for very large values.
-            X_Tmp = X / VELVETOSupport.Scaling_Values[Zoom_Lvl];
-            Y_Tmp = Y / VELVETOSupport.Scaling_Values[Zoom_Lvl];
+            X_Tmp = X / DNSSupport.Scaling_Values[Zoom_Lvl];
+            Y_Tmp = Y / DNSSupport.Scaling_Values[Zoom_Lvl];
             return new Point((int)X_Tmp, (int)Y_Tmp);
         }
 
         public Point64 To_Feet(int Zoom_Lvl)
         {
             long XX, YY;
-            XX = X * VELVETOSupport.Scaling_Values[Zoom_Lvl];
-            YY = Y * VELVETOSupport.Scaling_Values[Zoom_Lvl];
+            XX = X * DNSSupport.Scaling_Values[Zoom_Lvl];
+            YY = Y * DNSSupport.Scaling_Values[Zoom_Lvl];
             return new Point64(XX, YY);
         }
 
@@ -181,29 +181,29 @@ namespace VELVETO
 
         public void Scale_To_Zoom(int Zoom_Lvl)
         {
-            Top *= VELVETOSupport.Scaling_Values[Zoom_Lvl];
-            Left *= VELVETOSupport.Scaling_Values[Zoom_Lvl];
-            Height *= VELVETOSupport.Scaling_Values[Zoom_Lvl];
-            Width *= VELVETOSupport.Scaling_Values[Zoom_Lvl];
+            Top *= DNSSupport.Scaling_Values[Zoom_Lvl];
+            Left *= DNSSupport.Scaling_Values[Zoom_Lvl];
+            Height *= DNSSupport.Scaling_Values[Zoom_Lvl];
+            Width *= DNSSupport.Scaling_Values[Zoom_Lvl];
         }
 
         public Rectangle To_Grid(int Zoom_Lvl)
         {
             long A, B, C, D;
-            A = Top / VELVETOSupport.Scaling_Values[Zoom_Lvl];
-            B = Left / VELVETOSupport.Scaling_Values[Zoom_Lvl];
-            C = Height / VELVETOSupport.Scaling_Values[Zoom_Lvl];
-            D = Width / VELVETOSupport.Scaling_Values[Zoom_Lvl];
+            A = Top / DNSSupport.Scaling_Values[Zoom_Lvl];
+            B = Left / DNSSupport.Scaling_Values[Zoom_Lvl];
+            C = Height / DNSSupport.Scaling_Values[Zoom_Lvl];
+            D = Width / DNSSupport.Scaling_Values[Zoom_Lvl];
             // The arguments are reordered to match Rectangle(x, y, width, height).
             return new Rectangle((int)B, (int)A, (int)D, (int)C);
         }
 
         public void To_Feet(Rectangle R_Val, int Zoom_Lvl)
         {
-            Top = R_Val.Top * VELVETOSupport.Scaling_Values[Zoom_Lvl];
-            Left = R_Val.Left * VELVETOSupport.Scaling_Values[Zoom_Lvl];
-            Height = R_Val.Height * VELVETOSupport.Scaling_Values[Zoom_Lvl];
-            Width = R_Val.Width * VELVETOSupport.Scaling_Values[Zoom_Lvl];
+            Top = R_Val.Top * DNSSupport.Scaling_Values[Zoom_Lvl];
+            Left = R_Val.Left * DNSSupport.Scaling_Values[Zoom_Lvl];
+            Height = R_Val.Height * DNSSupport.Scaling_Values[Zoom_Lvl];
+            Width = R_Val.Width * DNSSupport.Scaling_Values[Zoom_Lvl];
         }
     }
 

@@ -1,0 +1,26 @@
+using System;
+using System.Collections.Generic;
+
+namespace VELVETO {
+   public class DNM_Display : DNM_Module {
+      public const long Module_Number = 4;
+      public const string Model_Number_String = "5022-4";
+      public const string Description = "Data Net Display";
+      public const string ShortDescription = "Display";
+
+      public DNM_Display (long Mod_Num, long Mod_Addr, int Unit) : base (Mod_Num, Mod_Addr, Unit) {
+      }
+
+      public void Build_IO (long DNMMap_ID, DNSDatabase Db) {
+         throw new NotImplementedException ();
+      }
+
+      public void Build_Command_List (List<string> CmdLst) {
+         throw new NotImplementedException ();
+      }
+
+      public void Update_Data (S19Helpers S19, double Minutes, DNSViewIOStatus Box) {
+         throw new NotImplementedException ();
+      }
+   }
+}

@@ -1,0 +1,10 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace VELVETO {
+   public class DNSWrongNetwork : Form {
+      public bool NoPan { set { throw new NotImplementedException (); } }
+   }
+}
