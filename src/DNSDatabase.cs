@@ -10,7 +10,7 @@ namespace VELVETO {
    /// One project file (*.dnsdb). Only the path is kept: every call opens and closes its own
    /// connection, so the file can be copied or deleted between calls.
    /// </summary>
-   public class DNSDatabase {
+   public partial class DNSDatabase {
       public const int DB_Version = 1;
 
       public long Project_ID;
