@@ -40,7 +40,7 @@ namespace VELVETO {
          if (!File.Exists (Path_Name)) {
             throw new FileNotFoundException ("No DNS database file.", Path_Name);
          }
-         SQLiteConnection Cn = new SQLiteConnection ("Data Source=" + Path_Name + ";FailIfMissing=True");
+         SQLiteConnection Cn = new SQLiteConnection (new SQLiteConnectionStringBuilder { DataSource = Path_Name, FailIfMissing = true }.ToString ());
          Cn.Open ();
          return Cn;
       }
