@@ -1,12 +1,28 @@
-using System;
-using System.Collections.Generic;
-using System.Drawing;
-using System.Windows.Forms;
+namespace VELVETO
+{
+    using System;
+    using System.Windows.Forms;
 
-namespace VELVETO {
-   public class DNSGatewayList_Dialog : Form {
-      public DNSGatewayList_Dialog (DNSDatabase Db) {
-         throw new NotImplementedException ();
-      }
-   }
+    /// <summary>
+    /// The points each gateway module exposes.
+    /// </summary>
+    public class DNSGatewayList_Dialog : DNSList_Dialog
+    {
+        public DNSGatewayList_Dialog(DNSDatabase CurDb) : base(CurDb)
+        {
+            this.InitializeComponent();
+        }
+
+        private void InitializeComponent()
+        {
+            base.SuspendLayout();
+            this.Add_Point_Columns();
+            this.List_Model = DNM_GateWay.Module_Number;
+            this.Report_Title = "Data Net System - Gateway List";
+            this.labelTitle.Text = "Gateway Points";
+            base.Name = "DNSGatewayList_Dialog";
+            this.Text = "DNSGatewayList_Dialog";
+            base.ResumeLayout(false);
+        }
+    }
 }
