@@ -9,14 +9,14 @@ namespace VELVETO
 
     /// <summary>
     /// Form shared by the report lists: a title, a grid built from the project when the form
-    /// loads, and Print, Print Preview and Close. Create_Report lists the points on each module
-    /// of the model List_Model, one row per terminal; List_Model 0 takes every module.
+    /// loads, and Print, Print Preview and Close. Create_Report lists the inputs and outputs on
+    /// each module of the model List_Model, one row each; List_Model 0 takes every module.
     /// </summary>
     public class DNSList_Dialog : Form
     {
         protected DNSDatabase Local_Db;
         protected long List_Model;
-        protected string Report_Title = "Data Net System";
+        protected string Report_Title;
         private IContainer components;
         protected Label labelTitle;
         protected DataGridView dataGridList;
@@ -32,7 +32,7 @@ namespace VELVETO
             this.Local_Db = CurDb;
         }
 
-        public static string Module_Name(long Model)
+        protected static string Module_Name(long Model)
         {
             if (Model == DNM_Manager.Module_Number) return DNM_Manager.ShortDescription;
             if (Model == DNM_2A4D.Module_Number) return DNM_2A4D.ShortDescription;
@@ -43,7 +43,7 @@ namespace VELVETO
             return "";
         }
 
-        public static string Model_String(long Model)
+        protected static string Model_String(long Model)
         {
             if (Model == DNM_Manager.Module_Number) return DNM_Manager.Model_Number_String;
             if (Model == DNM_2A4D.Module_Number) return DNM_2A4D.Model_Number_String;
@@ -57,12 +57,12 @@ namespace VELVETO
         /// <summary>
         /// Data_Type 'A' analog, 'C' counter, anything else digital.
         /// </summary>
-        public static string Signal_Name(string Data_Type)
+        protected static string Signal_Name(string Data_Type)
         {
             return Data_Type == "A" ? "Analog" : Data_Type == "C" ? "Counter" : "Digital";
         }
 
-        public static string Location_Name(DataTable Locations, long Location_ID)
+        protected static string Location_Name(DataTable Locations, long Location_ID)
         {
             foreach (DataRow Row in Locations.Select("Location_ID = " + Location_ID))
             {
@@ -80,14 +80,14 @@ namespace VELVETO
 
         protected void Add_Point_Columns()
         {
-            this.Add_Column("Location", "Location", 140);
-            this.Add_Column("Unit", "Unit", 80);
+            this.Add_Column("Location", "Location", 150);
+            this.Add_Column("Unit", "Unit", 50);
             this.Add_Column("ModelNumber", "Model #", 70);
             this.Add_Column("Terminal", "Terminal", 65);
             this.Add_Column("Point", "Point", 60);
-            this.Add_Column("DataName", "Name", 150);
+            this.Add_Column("DataName", "Name", 160);
             this.Add_Column("Signal", "Signal", 65);
-            this.Add_Column("Origin", "Value From", 140);
+            this.Add_Column("Origin", "Value From", 150);
         }
 
         /// <summary>

@@ -143,20 +143,23 @@ namespace VELVETO
         /// <summary>
         /// Draws the map as DNSGrid shows it, one page unit for one grid unit: from the starting
         /// zoom level and view centre, zoomed out one level at a time until the view takes in
-        /// Grid_Bounds (or the last level is reached).
+        /// Grid_Bounds with 20 units to spare for the marks (or the last level is reached).
         /// </summary>
         private void Print_Map(Graphics G, Rectangle Map)
         {
             Point Center = new Point(Map.Width / 2, Map.Height / 2);
             int Level = Math.Max(0, Math.Min(DNSSupport.Scaling_Values.Length - 1, StartingZoomLevel));
             Rectangle View;
+            Rectangle Needed;
             DataTable Table = new DataTable();
 
             while (true)
             {
                 View = DNSSupport.Calculate_Display_Extents(Center, Level);
                 View.Offset(ZoomLocation.X * DNSSupport.Scaling_Values[Level], ZoomLocation.Y * DNSSupport.Scaling_Values[Level]);
-                if (View.Contains(GridBounds) || Level == DNSSupport.Scaling_Values.Length - 1)
+                Needed = GridBounds;
+                Needed.Inflate(20 * DNSSupport.Scaling_Values[Level], 20 * DNSSupport.Scaling_Values[Level]);
+                if (View.Contains(Needed) || Level == DNSSupport.Scaling_Values.Length - 1)
                 {
                     break;
                 }

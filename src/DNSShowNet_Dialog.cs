@@ -7,8 +7,8 @@ namespace VELVETO
 
     /// <summary>
     /// The network as drawn: each location with its type and modules, then each of its inputs
-    /// with the outputs that show it. A location's name, type and modules are on its first row
-    /// only.
+    /// with each output that shows it, one row per output ("None" when no output does). A
+    /// location's name, type and modules are on its first row only, an input's on its first.
     /// </summary>
     public class DNSShowNet_Dialog : DNSList_Dialog
     {
@@ -17,7 +17,7 @@ namespace VELVETO
             this.InitializeComponent();
         }
 
-        public static string Location_Type(DataRow Location)
+        private static string Location_Type(DataRow Location)
         {
             bool Is_Input = DataBaseHelper.GetBoolean(Location, "IsInput");
             bool Is_Output = DataBaseHelper.GetBoolean(Location, "IsOutput");
@@ -53,7 +53,6 @@ namespace VELVETO
             DataTable Inputs = new DataTable();
             DataTable Outputs = new DataTable();
             List<string> Modules = new List<string>();
-            List<string> Driven = new List<string>();
             try
             {
                 this.dataGridList.Rows.Clear();
@@ -72,21 +71,24 @@ namespace VELVETO
                     Local_Db.Load_Inputs(ref Inputs, Location_ID);
                     foreach (DataRow Input in Inputs.Rows)
                     {
-                        Driven.Clear();
-                        foreach (DataRow Output in Outputs.Select("Origin_ID = " + Location_ID + " AND Data_ID = " + DataBaseHelper.GetInt64(Input, "Data_ID")))
-                        {
-                            string Text = Location_Name(Locations, DataBaseHelper.GetInt64(Output, "Location_ID"));
-                            foreach (DataRow Map in Maps.Select("DNMMap_ID = " + DataBaseHelper.GetInt64(Output, "DNMMap_ID")))
-                            {
-                                Text += " (" + Module_Text(Map) + ")";
-                            }
-                            Driven.Add(Text);
-                        }
                         Row[3] = DataBaseHelper.GetString(Input, "Data_Name");
                         Row[4] = Signal_Name(DataBaseHelper.GetString(Input, "Data_Type"));
-                        Row[5] = Driven.Count == 0 ? "None" : string.Join(", ", Driven);
-                        this.dataGridList.Rows.Add(Row);
-                        Row = new string[] { "", "", "", "", "", "" };
+                        Row[5] = "None";
+                        foreach (DataRow Output in Outputs.Select("Origin_ID = " + Location_ID + " AND Data_ID = " + DataBaseHelper.GetInt64(Input, "Data_ID")))
+                        {
+                            Row[5] = Location_Name(Locations, DataBaseHelper.GetInt64(Output, "Location_ID"));
+                            foreach (DataRow Map in Maps.Select("DNMMap_ID = " + DataBaseHelper.GetInt64(Output, "DNMMap_ID")))
+                            {
+                                Row[5] += " (" + Module_Text(Map) + ")";
+                            }
+                            this.dataGridList.Rows.Add(Row);
+                            Row = new string[] { "", "", "", "", "", "" };
+                        }
+                        if (Row[5] == "None")
+                        {
+                            this.dataGridList.Rows.Add(Row);
+                            Row = new string[] { "", "", "", "", "", "" };
+                        }
                     }
                     if (Inputs.Rows.Count == 0)
                     {

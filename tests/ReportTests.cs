@@ -8,7 +8,7 @@ namespace VELVETO.Tests
 {
     /// <summary>
     /// A manager, a tank whose level and alarm are shown at the pump house (display and 2A4D)
-    /// and exposed by the control room's gateway.
+    /// and exposed by the control room's gateway, and whose starts count goes nowhere.
     /// </summary>
     public class ReportTests
     {
@@ -21,6 +21,7 @@ namespace VELVETO.Tests
             long Control = P.Db.Insert_Location("Control Room", 300, 300, false, false, true, false, false, false);
             long Level = P.Db.Insert_Input(Tank, "Level", 'A', DNM_2A4D.Module_Number);
             long Alarm = P.Db.Insert_Input(Tank, "Alarm", 'D', DNM_2A4D.Module_Number);
+            P.Db.Insert_Input(Tank, "Starts", 'C', DNM_2A4D.Module_Number);
             P.Db.Insert_Output(Pump, Level, DNM_Display.Module_Number);
             P.Db.Insert_Output(Pump, Alarm, DNM_2A4D.Module_Number);
             P.Db.Insert_Output(Control, Level, DNM_GateWay.Module_Number);
@@ -48,8 +49,11 @@ namespace VELVETO.Tests
             {
                 Assert.Equal(new[] {
                     "Office|Manager, Long Range|Manager #1|||",
-                    "Tank|Inputs|2A4D I/O #1|Level|Analog|Pump House (Display #1), Control Room (Gateway #1)",
-                    "|||Alarm|Digital|Pump House (2A4D I/O #2), Control Room (Gateway #1)",
+                    "Tank|Inputs|2A4D I/O #1|Level|Analog|Pump House (Display #1)",
+                    "|||||Control Room (Gateway #1)",
+                    "|||Alarm|Digital|Pump House (2A4D I/O #2)",
+                    "|||||Control Room (Gateway #1)",
+                    "|||Starts|Counter|None",
                     "Pump House|Outputs|Display #1, 2A4D I/O #2|||",
                     "Control Room|Outputs|Gateway #1|||" }, Rows(new DNSShowNet_Dialog(P.Db)));
             }
@@ -63,6 +67,7 @@ namespace VELVETO.Tests
                 Assert.Equal(new[] {
                     "Tank|1|5022-2|1|Input|Level|Analog|Tank",
                     "Tank|1|5022-2|2|Input|Alarm|Digital|Tank",
+                    "Tank|1|5022-2|3|Input|Starts|Counter|Tank",
                     "Pump House|1|5022-4|1|Output|Level|Analog|Tank",
                     "Pump House|2|5022-2|1|Output|Alarm|Digital|Tank",
                     "Control Room|1|5022-5|1|Output|Level|Analog|Tank",
