@@ -1,7 +1,6 @@
 namespace VELVETO
 {
     using System;
-    using System.Collections.Generic;
     using System.Data;
     using System.Drawing;
     using System.Drawing.Printing;
