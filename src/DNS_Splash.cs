@@ -18,7 +18,7 @@ namespace VELVETO
         public DNS_Splash()
         {
             InitializeComponent();
-            labelVersion.Text = "Version " + Application.ProductVersion;
+            labelVersion.Text = "Version " + typeof(DNS_Splash).Assembly.GetName().Version.ToString(3);
         }
 
         protected override void Dispose(bool disposing)
