@@ -57,7 +57,7 @@ namespace VELVETO
             // 
             // richTextBoxPage
             // 
-            this.richTextBoxPage.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(248)))), ((int)(((byte)(248)))), ((int)(((byte)(236)))));
+            this.richTextBoxPage.BackColor = System.Drawing.Color.FromArgb(248, 248, 236);
             this.richTextBoxPage.BorderStyle = System.Windows.Forms.BorderStyle.None;
             this.richTextBoxPage.Dock = System.Windows.Forms.DockStyle.Fill;
             this.richTextBoxPage.Name = "richTextBoxPage";
@@ -69,7 +69,7 @@ namespace VELVETO
             this.ClientSize = new System.Drawing.Size(640, 520);
             this.Controls.Add(this.richTextBoxPage);
             this.Font = new System.Drawing.Font("Arial", 11F);
-            this.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(51)))), ((int)(((byte)(102)))));
+            this.ForeColor = System.Drawing.Color.FromArgb(0, 51, 102);
             this.Name = "DNSHelp";
             this.ShowIcon = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;

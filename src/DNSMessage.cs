@@ -47,7 +47,7 @@ namespace VELVETO
             // 
             // buttonOK
             // 
-            this.buttonOK.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(234)))), ((int)(((byte)(244)))), ((int)(((byte)(255)))));
+            this.buttonOK.BackColor = System.Drawing.Color.FromArgb(234, 244, 255);
             this.buttonOK.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.buttonOK.Font = new System.Drawing.Font("Arial", 12F, System.Drawing.FontStyle.Bold);
             this.buttonOK.Location = new System.Drawing.Point(180, 135);
@@ -60,12 +60,12 @@ namespace VELVETO
             // DNSMessage
             // 
             this.AcceptButton = this.buttonOK;
-            this.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(248)))), ((int)(((byte)(248)))), ((int)(((byte)(236)))));
+            this.BackColor = System.Drawing.Color.FromArgb(248, 248, 236);
             this.ClientSize = new System.Drawing.Size(480, 190);
             this.Controls.Add(this.labelMessage);
             this.Controls.Add(this.buttonOK);
             this.Font = new System.Drawing.Font("Arial", 12F);
-            this.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(51)))), ((int)(((byte)(102)))));
+            this.ForeColor = System.Drawing.Color.FromArgb(0, 51, 102);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
             this.MinimizeBox = false;

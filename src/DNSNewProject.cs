@@ -98,7 +98,7 @@ namespace VELVETO
             // labelName
             // 
             this.labelName.Font = new System.Drawing.Font("Arial", 12F, System.Drawing.FontStyle.Bold);
-            this.labelName.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(177)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))));
+            this.labelName.ForeColor = System.Drawing.Color.FromArgb(177, 0, 0);
             this.labelName.Location = new System.Drawing.Point(15, 12);
             this.labelName.Name = "labelName";
             this.labelName.Size = new System.Drawing.Size(480, 26);
@@ -132,7 +132,7 @@ namespace VELVETO
             // 
             // labelMessage
             // 
-            this.labelMessage.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(177)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))));
+            this.labelMessage.ForeColor = System.Drawing.Color.FromArgb(177, 0, 0);
             this.labelMessage.Location = new System.Drawing.Point(18, 128);
             this.labelMessage.Name = "labelMessage";
             this.labelMessage.Size = new System.Drawing.Size(480, 44);
@@ -140,7 +140,7 @@ namespace VELVETO
             // 
             // buttonOK
             // 
-            this.buttonOK.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(234)))), ((int)(((byte)(244)))), ((int)(((byte)(255)))));
+            this.buttonOK.BackColor = System.Drawing.Color.FromArgb(234, 244, 255);
             this.buttonOK.Font = new System.Drawing.Font("Arial", 12F, System.Drawing.FontStyle.Bold);
             this.buttonOK.Location = new System.Drawing.Point(20, 180);
             this.buttonOK.Name = "buttonOK";
@@ -152,7 +152,7 @@ namespace VELVETO
             // 
             // buttonCancel
             // 
-            this.buttonCancel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(234)))), ((int)(((byte)(244)))), ((int)(((byte)(255)))));
+            this.buttonCancel.BackColor = System.Drawing.Color.FromArgb(234, 244, 255);
             this.buttonCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.buttonCancel.Font = new System.Drawing.Font("Arial", 12F, System.Drawing.FontStyle.Bold);
             this.buttonCancel.Location = new System.Drawing.Point(350, 180);
@@ -165,7 +165,7 @@ namespace VELVETO
             // DNSNewProject
             // 
             this.AcceptButton = this.buttonOK;
-            this.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(248)))), ((int)(((byte)(248)))), ((int)(((byte)(236)))));
+            this.BackColor = System.Drawing.Color.FromArgb(248, 248, 236);
             this.CancelButton = this.buttonCancel;
             this.ClientSize = new System.Drawing.Size(520, 240);
             this.Controls.Add(this.labelName);
@@ -176,7 +176,7 @@ namespace VELVETO
             this.Controls.Add(this.buttonOK);
             this.Controls.Add(this.buttonCancel);
             this.Font = new System.Drawing.Font("Arial", 12F);
-            this.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(51)))), ((int)(((byte)(102)))));
+            this.ForeColor = System.Drawing.Color.FromArgb(0, 51, 102);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
             this.MinimizeBox = false;

@@ -49,7 +49,7 @@ namespace VELVETO
             // 
             // buttonYes
             // 
-            this.buttonYes.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(234)))), ((int)(((byte)(244)))), ((int)(((byte)(255)))));
+            this.buttonYes.BackColor = System.Drawing.Color.FromArgb(234, 244, 255);
             this.buttonYes.DialogResult = System.Windows.Forms.DialogResult.Yes;
             this.buttonYes.Font = new System.Drawing.Font("Arial", 12F, System.Drawing.FontStyle.Bold);
             this.buttonYes.Location = new System.Drawing.Point(110, 135);
@@ -61,7 +61,7 @@ namespace VELVETO
             // 
             // buttonNo
             // 
-            this.buttonNo.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(234)))), ((int)(((byte)(244)))), ((int)(((byte)(255)))));
+            this.buttonNo.BackColor = System.Drawing.Color.FromArgb(234, 244, 255);
             this.buttonNo.DialogResult = System.Windows.Forms.DialogResult.No;
             this.buttonNo.Font = new System.Drawing.Font("Arial", 12F, System.Drawing.FontStyle.Bold);
             this.buttonNo.Location = new System.Drawing.Point(250, 135);
@@ -74,14 +74,14 @@ namespace VELVETO
             // DNSQuestion
             // 
             this.AcceptButton = this.buttonYes;
-            this.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(248)))), ((int)(((byte)(248)))), ((int)(((byte)(236)))));
+            this.BackColor = System.Drawing.Color.FromArgb(248, 248, 236);
             this.CancelButton = this.buttonNo;
             this.ClientSize = new System.Drawing.Size(480, 190);
             this.Controls.Add(this.labelQuestion);
             this.Controls.Add(this.buttonYes);
             this.Controls.Add(this.buttonNo);
             this.Font = new System.Drawing.Font("Arial", 12F);
-            this.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(51)))), ((int)(((byte)(102)))));
+            this.ForeColor = System.Drawing.Color.FromArgb(0, 51, 102);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
             this.MinimizeBox = false;

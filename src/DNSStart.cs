@@ -136,7 +136,7 @@ namespace VELVETO
             // labelProjects
             // 
             this.labelProjects.Font = new System.Drawing.Font("Arial", 12F, System.Drawing.FontStyle.Bold);
-            this.labelProjects.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(177)))), ((int)(((byte)(0)))), ((int)(((byte)(0)))));
+            this.labelProjects.ForeColor = System.Drawing.Color.FromArgb(177, 0, 0);
             this.labelProjects.Location = new System.Drawing.Point(40, 95);
             this.labelProjects.Name = "labelProjects";
             this.labelProjects.Size = new System.Drawing.Size(400, 26);
@@ -153,7 +153,7 @@ namespace VELVETO
             // 
             // buttonOpen
             // 
-            this.buttonOpen.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(234)))), ((int)(((byte)(244)))), ((int)(((byte)(255)))));
+            this.buttonOpen.BackColor = System.Drawing.Color.FromArgb(234, 244, 255);
             this.buttonOpen.Location = new System.Drawing.Point(470, 125);
             this.buttonOpen.Name = "buttonOpen";
             this.buttonOpen.Size = new System.Drawing.Size(224, 58);
@@ -164,7 +164,7 @@ namespace VELVETO
             // 
             // buttonBrowse
             // 
-            this.buttonBrowse.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(234)))), ((int)(((byte)(244)))), ((int)(((byte)(255)))));
+            this.buttonBrowse.BackColor = System.Drawing.Color.FromArgb(234, 244, 255);
             this.buttonBrowse.Location = new System.Drawing.Point(470, 195);
             this.buttonBrowse.Name = "buttonBrowse";
             this.buttonBrowse.Size = new System.Drawing.Size(224, 58);
@@ -175,7 +175,7 @@ namespace VELVETO
             // 
             // buttonNew
             // 
-            this.buttonNew.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(234)))), ((int)(((byte)(244)))), ((int)(((byte)(255)))));
+            this.buttonNew.BackColor = System.Drawing.Color.FromArgb(234, 244, 255);
             this.buttonNew.Location = new System.Drawing.Point(470, 265);
             this.buttonNew.Name = "buttonNew";
             this.buttonNew.Size = new System.Drawing.Size(224, 58);
@@ -186,7 +186,7 @@ namespace VELVETO
             // 
             // buttonExit
             // 
-            this.buttonExit.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(234)))), ((int)(((byte)(244)))), ((int)(((byte)(255)))));
+            this.buttonExit.BackColor = System.Drawing.Color.FromArgb(234, 244, 255);
             this.buttonExit.Location = new System.Drawing.Point(470, 367);
             this.buttonExit.Name = "buttonExit";
             this.buttonExit.Size = new System.Drawing.Size(224, 58);
@@ -197,7 +197,7 @@ namespace VELVETO
             // 
             // DNSStart
             // 
-            this.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(248)))), ((int)(((byte)(248)))), ((int)(((byte)(236)))));
+            this.BackColor = System.Drawing.Color.FromArgb(248, 248, 236);
             this.Controls.Add(this.labelTitle);
             this.Controls.Add(this.labelProjects);
             this.Controls.Add(this.listBoxProjects);
@@ -206,7 +206,7 @@ namespace VELVETO
             this.Controls.Add(this.buttonNew);
             this.Controls.Add(this.buttonExit);
             this.Font = new System.Drawing.Font("Arial", 12F, System.Drawing.FontStyle.Bold);
-            this.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(51)))), ((int)(((byte)(102)))));
+            this.ForeColor = System.Drawing.Color.FromArgb(0, 51, 102);
             this.Name = "DNSStart";
             this.Size = new System.Drawing.Size(780, 460);
             this.ResumeLayout(false);

@@ -40,7 +40,7 @@ namespace VELVETO
             // labelTitle
             // 
             this.labelTitle.Font = new System.Drawing.Font("Arial", 26F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.labelTitle.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(51)))), ((int)(((byte)(102)))));
+            this.labelTitle.ForeColor = System.Drawing.Color.FromArgb(0, 51, 102);
             this.labelTitle.Location = new System.Drawing.Point(0, 70);
             this.labelTitle.Name = "labelTitle";
             this.labelTitle.Size = new System.Drawing.Size(480, 50);
@@ -51,7 +51,7 @@ namespace VELVETO
             // labelVersion
             // 
             this.labelVersion.Font = new System.Drawing.Font("Arial", 12F);
-            this.labelVersion.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(51)))), ((int)(((byte)(102)))));
+            this.labelVersion.ForeColor = System.Drawing.Color.FromArgb(0, 51, 102);
             this.labelVersion.Location = new System.Drawing.Point(0, 140);
             this.labelVersion.Name = "labelVersion";
             this.labelVersion.Size = new System.Drawing.Size(480, 30);
@@ -60,7 +60,7 @@ namespace VELVETO
             // 
             // DNS_Splash
             // 
-            this.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(234)))), ((int)(((byte)(244)))), ((int)(((byte)(255)))));
+            this.BackColor = System.Drawing.Color.FromArgb(234, 244, 255);
             this.ClientSize = new System.Drawing.Size(480, 260);
             this.Controls.Add(this.labelTitle);
             this.Controls.Add(this.labelVersion);
