@@ -35,13 +35,13 @@ namespace VELVETO
             // labelVersion
             labelVersion.Location = new Point(0, 55);
             labelVersion.Name = "labelVersion";
-            labelVersion.Size = new Size(320, 20);
+            labelVersion.Size = new Size(320, 40);
             labelVersion.TextAlign = ContentAlignment.MiddleCenter;
 
             // buttonOK
             buttonOK.BackColor = Color.FromArgb(234, 244, 255);
             buttonOK.DialogResult = DialogResult.OK;
-            buttonOK.Location = new Point(120, 95);
+            buttonOK.Location = new Point(120, 105);
             buttonOK.Name = "buttonOK";
             buttonOK.Size = new Size(80, 28);
             buttonOK.Text = "OK";
@@ -50,7 +50,7 @@ namespace VELVETO
             // DNSAbout
             AcceptButton = buttonOK;
             BackColor = Color.FromArgb(248, 248, 236);
-            ClientSize = new Size(320, 140);
+            ClientSize = new Size(320, 150);
             Controls.Add(labelProduct);
             Controls.Add(labelVersion);
             Controls.Add(buttonOK);

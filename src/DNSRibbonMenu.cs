@@ -362,7 +362,7 @@ namespace VELVETO
             L.ForeColor = Color.FromArgb(177, 0, 0);
             L.Location = new Point(X, 1);
             L.Name = Name;
-            L.Size = new Size(180, 23);
+            L.Size = new Size(150, 23);
             L.Text = Text;
             L.TextAlign = ContentAlignment.MiddleLeft;
             L.Visible = false;
@@ -409,7 +409,7 @@ namespace VELVETO
             // The strip that stays in view when the menu is closed.
             Setup_Button(buttonUSB, "buttonUSB", 4, 1, 140, "USB: Not Connected", buttonUSB_Click);
             Setup_Warning(labelOutOfRange, "labelOutOfRange", 160, "Locations Out of Range!");
-            Setup_Warning(labelInputWithoutOutput, "labelInputWithoutOutput", 345, "Input Without Output!");
+            Setup_Warning(labelInputWithoutOutput, "labelInputWithoutOutput", 310, "Input Without Output!");
             Setup_Button(buttonPin, "buttonPin", 694, 1, 86, "Pin Menu", buttonPin_Click);
             buttonPin.Anchor = AnchorStyles.Top | AnchorStyles.Right;
 
