@@ -211,17 +211,27 @@ namespace VELVETO
         private void buttonOpen_Click(object sender, EventArgs e)
         {
             Main_Form.Select_Working_Panel(DNSSupport.Designer_Phase.Start);
+            // The hidden menu is not set again on the Start page, so it notes the page change here.
             Set_Buttons();
         }
 
+        /// <summary>
+        /// Clone and Rename open the project anew, so the page shown is selected again to use it.
+        /// </summary>
         private void buttonClone_Click(object sender, EventArgs e)
         {
-            Main_Form.Copy_Project();
+            if (Main_Form.Copy_Project())
+            {
+                Main_Form.Select_Working_Panel(Main_Form.Working_Page);
+            }
         }
 
         private void buttonRename_Click(object sender, EventArgs e)
         {
-            Main_Form.Rename_Project();
+            if (Main_Form.Rename_Project())
+            {
+                Main_Form.Select_Working_Panel(Main_Form.Working_Page);
+            }
         }
 
         /// <summary>
@@ -241,7 +251,6 @@ namespace VELVETO
             {
                 Main_Form.Select_Working_Panel(Ph);
             }
-            Set_Buttons();
         }
 
         private void buttonSummary_Click(object sender, EventArgs e)
