@@ -542,7 +542,11 @@ namespace VELVETO {
       }
 
       private void DNSLocation_MouseLeave (object sender, EventArgs e) {
-         this.BorderStyle = BorderStyle.None;
+         // A new border recreates the window under Mono, which raises Leave and Enter again while
+         // the mouse stays over it; the border goes only once the mouse is outside.
+         if (!ClientRectangle.Contains (PointToClient (MousePosition))) {
+            this.BorderStyle = BorderStyle.None;
+         }
       }
 
       protected override void Dispose (bool disposing) {

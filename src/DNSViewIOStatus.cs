@@ -5,5 +5,8 @@ using System.Windows.Forms;
 
 namespace VELVETO {
    public class DNSViewIOStatus : Form {
+      public DNSViewIOStatus (DNSLocation Location) {
+         throw new NotImplementedException ();
+      }
    }
 }
