@@ -42,7 +42,7 @@ namespace VELVETO {
          labelNew.Location = new Point (0, 50);
          labelNew.Name = "labelNew";
          labelNew.Size = new Size (91, 36);
-         labelNew.Text = "Drag for a\r\nNew Location";
+         labelNew.Text = "New Location";
          labelNew.TextAlign = ContentAlignment.MiddleCenter;
          labelNew.MouseDown += new MouseEventHandler (DNSManager_MouseDown);
          // 
