@@ -10,17 +10,5 @@ namespace VELVETO {
 
       public DNM_Display (long Mod_Num, long Mod_Addr, int Unit) : base (Mod_Num, Mod_Addr, Unit) {
       }
-
-      public void Build_IO (long DNMMap_ID, DNSDatabase Db) {
-         throw new NotImplementedException ();
-      }
-
-      public void Build_Command_List (List<string> CmdLst) {
-         throw new NotImplementedException ();
-      }
-
-      public void Update_Data (S19Helpers S19, double Minutes, DNSViewIOStatus Box) {
-         throw new NotImplementedException ();
-      }
    }
 }

@@ -11,16 +11,11 @@ namespace VELVETO {
       public DNM_Manager (long Mod_Num, long Mod_Addr, int Unit) : base (Mod_Num, Mod_Addr, Unit) {
       }
 
-      public void Build_IO (long DNMMap_ID, DNSDatabase Db) {
-         throw new NotImplementedException ();
-      }
-
-      public void Build_Command_List (List<string> CmdLst) {
-         throw new NotImplementedException ();
-      }
-
-      public void Update_Data (S19Helpers S19, double Minutes, DNSViewIOStatus Box) {
-         throw new NotImplementedException ();
+      /// <summary>
+      /// Carries no inputs or outputs; View polls its point statistics.
+      /// </summary>
+      public override void Build_IO (long DNMMap_ID, DNSDatabase Db) {
+         Build_Statistics ();
       }
    }
 }

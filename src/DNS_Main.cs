@@ -1242,6 +1242,11 @@ namespace VELVETO
                     }
                 }
             }
+            // Mono never raises DataReceived, so bytes waiting on the port are handed over here.
+            if (serialPortDNM.IsOpen && serialPortDNM.BytesToRead > 0)
+            {
+                serialPortDNM_DataReceived(serialPortDNM, null);
+            }
             // Each tick is passed only to the page now on screen (Working_Page), which can differ
             // from the page that owns the serial data.
             switch (Working_Page)
