@@ -101,14 +101,16 @@ namespace VELVETO.Tests
         }
 
         [Fact]
-        public void Update_Data_Ignores_Bad_Records_And_Words_Outside_The_Record()
+        public void Update_Data_Ignores_Bad_And_Other_Records_And_Words_Outside_The_Record()
         {
             using (Test_Project P = new Test_Project())
             {
                 DNM_Module M = Location_With(P, "Well", DNM_2A4D.Module_Number, 0x1234, 3).DNMs[0x1234];
                 string Good = S19Helpers.Build_S19_Data("S3", "0000000100000002", 0x2184);
                 M.Update_Data(new S19Helpers(Good), 1, null);
-                M.Update_Data(new S19Helpers(Good.Substring(0, Good.Length - 2) + "00"), 1, null);
+                // The count claims 12 data bytes where 8 follow; the checksum is right.
+                string Short = "S311000021840000000700000008";
+                M.Update_Data(new S19Helpers(Short + (0xFF - S19Helpers.Calculate_CheckSum(Short + "00")).ToString("X2")), 1, null);
                 M.Update_Data(new S19Helpers(S19Helpers.Build_S19_Data("S1", "00000009", 0x2184)), 1, null);
                 List<string> Values = new List<string>();
                 foreach (IO_Data IO in M.Points.Values)
