@@ -122,9 +122,8 @@ namespace VELVETO.Tests
         /// <summary>
         /// With the stand-in stick (stubs/dnm_stick.py) on a port: DNSGraphic's handshake and a
         /// polling pass, ticked as DNS_Main's timer ticks it, fill the status values from the
-        /// stand-in's state; a stick on another network brings up the wrong-network dialog. Skipped
-        /// when the stand-in cannot start (no python3, no stubs folder, /dev not writable) or the port
-        /// cannot open (stubs/modem_lines.c not preloaded, see README.md).
+        /// stand-in's state; a stick on another network brings up the wrong-network dialog. It needs
+        /// python3, a writable /dev and stubs/modem_lines.c preloaded, as tests/run does.
         /// </summary>
         [Fact]
         public void The_View_Link_Completes_The_Handshake_And_Polls_The_Stand_In()
@@ -135,26 +134,19 @@ namespace VELVETO.Tests
             {
                 string State = Path.Combine(P.Folder, "modules.txt");
                 File.WriteAllText(State, "000D6F0000000021 5022-2 I1=12.25 I2=1 I3=77\n");
-                Process Stick;
-                try
-                {
-                    Stick = Process.Start(new ProcessStartInfo("python3", "\"" + Stub + "\" " + Port.Substring(11) + " \"" + State + "\" 00124B0000ABCDEF") { UseShellExecute = false, RedirectStandardOutput = true });
-                }
-                catch (Exception) { return; }
+                Process Stick = Process.Start(new ProcessStartInfo("python3", "\"" + Stub + "\" " + Port.Substring(11) + " \"" + State + "\" 00124B0000ABCDEF") { UseShellExecute = false, RedirectStandardOutput = true });
                 try
                 {
                     for (int i = 0; i < 50 && !File.Exists(Port) && !Stick.HasExited; i++)
                         Thread.Sleep(100);
-                    if (!File.Exists(Port))
-                        return;
+                    Assert.True(File.Exists(Port));
                     DNSLocation Loc = Location_With(P, "Well", DNM_2A4D.Module_Number, 0x000D6F0000000021, 3);
                     Loc.Status_Box = new DNSViewIOStatus(Loc);
                     // Only serialPortDNM and the monitor of the main form are used on this path.
                     DNS_Main Main = (DNS_Main)FormatterServices.GetUninitializedObject(typeof(DNS_Main));
                     GC.SuppressFinalize(Main);
                     Main.serialPortDNM = new SerialPort(Port, 19200);
-                    try { Main.serialPortDNM.Open(); }
-                    catch (IOException) { return; }
+                    Main.serialPortDNM.Open();
                     DNSGraphic G = new DNSGraphic();
                     G.Main_Form = Main;
                     G.Locations.Add("WELL", Loc);
