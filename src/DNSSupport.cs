@@ -18,6 +18,7 @@ namespace VELVETO {
          Error_Not_DNS_Stick, Wait_OK, Send_Leave_PAN, Send_Join_PAN, Wait_Delay, Get_Network_Info,
          Wait_Network_Info, Wait_NoPan, Wait_Input, Error_Not_Connected, Done_Read, Read_Next, Read_Data,
          Wait_Response
+         , Get_Module_Table, Wait_Module_Table, Configure_Next, Write_Next, Write_Data
       }
 
       public enum Module_Types { Unknown, LR_Manager, SR_Manager, LR_Node, SR_Node, SR_End_Point, LR_Input_Only, SR_Input_Only, LR_IO, SR_IO }

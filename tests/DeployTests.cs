@@ -1,0 +1,86 @@
+using System.Collections.Generic;
+using System.Data;
+using Xunit;
+
+namespace VELVETO.Tests
+{
+    public class DeployTests
+    {
+        private static string Data(List<string> Records, int First, int Address)
+        {
+            string Result = "";
+            for (int i = First; i < Records.Count; i++)
+            {
+                S19Helpers S19 = new S19Helpers(Records[i]);
+                Assert.True(S19.S19_Good);
+                Assert.True(S19.Length <= 16);
+                Assert.Equal(Address + Result.Length / 2, S19.Address);
+                Result += S19.Data_String;
+            }
+            return Result;
+        }
+
+        private static List<string> Records_Of(DNSDatabase Db, long Address)
+        {
+            DataTable Maps = new DataTable();
+            Db.Load_DNM_Map(ref Maps);
+            return DNSDeploy.Build_Records(Db, Maps.Select("Device_Address = " + Address)[0]);
+        }
+
+        [Fact]
+        public void Found_Modules_Get_Their_Rows_And_Records_Of_Name_Network_And_Transfer_Table()
+        {
+            using (Test_Project P = new Test_Project("Plant A"))
+            {
+                DNSDatabase Db = P.Db;
+                long Pump = Db.Insert_Location("Pump", 0, 0, false, true, true, false, false, false);
+                long Panel = Db.Insert_Location("Panel", 100, 0, false, false, true, false, false, false);
+                long Meter = Db.Insert_Location("Meter", 200, 0, false, true, false, false, false, false);
+                long Level = Db.Insert_Input(Pump, "Level", 'A', DNM_2A4D.Module_Number);
+                long Run = Db.Insert_Input(Pump, "Run", 'D', DNM_2A4D.Module_Number);
+                long Count = Db.Insert_Input(Meter, "Count", 'C', DNM_2A4D.Module_Number);
+                Db.Insert_Output(Panel, Level, DNM_2A4D.Module_Number);
+                Db.Insert_Output(Panel, Run, DNM_2A4D.Module_Number);
+                Db.Insert_Output(Pump, Count, DNM_2A4D.Module_Number);
+
+                DataTable Maps = new DataTable();
+                Db.Load_DNM_Map(ref Maps);
+                Db.Set_Device_Address(DataBaseHelper.GetInt64(Maps.Select("Location_ID = " + Meter)[0], "DNMMap_ID"), 0x3333);
+                Db.Load_DNM_Map(ref Maps);
+                // The module already assigned comes first and must keep its row.
+                Dictionary<long, string> Found = new Dictionary<long, string>();
+                Found.Add(0x3333, "5022-2");
+                Found.Add(0x1111, "5022-2");
+                Found.Add(0x2222, "5022-2");
+                Found.Add(0x4444, "5022-4");
+                DNSDeploy.Assign_Modules(Db, Maps, Found);
+
+                Db.Load_DNM_Map(ref Maps);
+                Assert.Equal(0x1111L, DataBaseHelper.GetInt64(Maps.Select("Location_ID = " + Pump)[0], "Device_Address"));
+                Assert.Equal(0x2222L, DataBaseHelper.GetInt64(Maps.Select("Location_ID = " + Panel)[0], "Device_Address"));
+                Assert.Equal(0x3333L, DataBaseHelper.GetInt64(Maps.Select("Location_ID = " + Meter)[0], "Device_Address"));
+                Assert.Empty(Maps.Select("Device_Address = " + 0x4444));
+
+                DataTable Addr = new DataTable();
+                Db.Load_Network_Addresses(ref Addr);
+                string Net = DataBaseHelper.GetInt64(Addr.Rows[0], "Network_Address").ToString("X16");
+                string Analog = "1001" + "0000000000001111" + "5001" + "0000000000002222";
+                string Digital = "0002" + "0000000000001111" + "4002" + "0000000000002222";
+                string Counter = "2001" + "0000000000003333" + "6003" + "0000000000001111";
+
+                List<string> Records = Records_Of(Db, 0x1111);
+                Assert.Equal("Plant A", S19Helpers.Hex_String(Data(Records.GetRange(0, 2), 0, 0x3C00)));
+                Assert.Equal(Net + "0000" + "00" + "01" + "00000000", Data(Records.GetRange(2, 1), 0, 0x3C20));
+                Assert.Equal("0003" + new string('0', 28), Data(Records.GetRange(3, 1), 0, 0x3C30));
+                Assert.Equal(Analog + Digital + Counter, Data(Records, 4, 0x3C40));
+
+                Records = Records_Of(Db, 0x2222);
+                Assert.Equal("0002" + new string('0', 28), Data(Records.GetRange(3, 1), 0, 0x3C30));
+                Assert.Equal(Analog + Digital, Data(Records, 4, 0x3C40));
+
+                Records = Records_Of(Db, 0x3333);
+                Assert.Equal(Counter, Data(Records, 4, 0x3C40));
+            }
+        }
+    }
+}
