@@ -40,6 +40,8 @@ namespace VELVETO
         private int Data_Index;
 
         private Int64 DNM_Address;
+        private int DNM_Short_Address;
+        private int DNM_Channel;
 
         /// <summary>
         /// Wait_Input holds the page idle until Start is clicked.
@@ -277,6 +279,9 @@ namespace VELVETO
         /// </summary>
         private void Stop_Deploy(string Msg)
         {
+            foreach (DataGridViewRow Row in dataGridModules.Rows)
+                if ((string)Row.Cells[4].Value == "Configuring")
+                    Row.Cells[4].Value = "Failed";
             Communications_Phase = Current_Phase = Next_Phase = DNSSupport.Phase.Wait_Input;
             Set_Buttons(false);
             Show_Message(Msg);
@@ -322,6 +327,9 @@ namespace VELVETO
             catch (Exception E)
             {
                 Console.WriteLine("Send_Command: " + E.Message);
+                // A stick that fails a write is gone: the port is closed so that plugging it in
+                // again finds it.
+                MainForm.Disconnect_USB();
                 Connect_Via_USB();
             }
         }
@@ -484,11 +492,15 @@ namespace VELVETO
                     Res = Search_Response("+N=");
                     if (Res.Length > 0)
                     {
-                        // The stick must have joined the project's network: the hex after the
-                        // last comma is its address.
-                        int Index = Res.LastIndexOf(',');
-                        if (!Res.Contains("NoPAN") && Index > 0 && S19Helpers.Hex_Int64(Res.Substring(Index + 1)) == DNM_Address)
+                        // The stick must have joined the project's network: "+N=COO,<channel>,
+                        // <power>,<PAN id>,<network address>".
+                        string[] Fields = Res.Split(',');
+                        if (Fields.Length >= 5 && S19Helpers.Hex_Int64(Fields[4]) == DNM_Address)
+                        {
+                            DNM_Channel = Convert.ToInt32(Fields[1]);
+                            DNM_Short_Address = S19Helpers.Hex_Int32(Fields[3]);
                             Communications_Phase = Next_Phase;
+                        }
                         else
                             Communications_Phase = DNSSupport.Phase.Error_Not_Connected;
                         Wait_Cnt = 0;
@@ -576,6 +588,8 @@ namespace VELVETO
                     case DNSSupport.Phase.Get_Module_Table:
                         if (Current_Phase != Communications_Phase)
                         {
+                            // The modules get the PAN id and channel the stick joined.
+                            Db.Save_Network_Address(DNM_Address, DNM_Short_Address, DNM_Channel);
                             Retry_Cnt = 3;
                             Show_Message("Searching for Data Net Modules...");
                         }
@@ -716,7 +730,7 @@ namespace VELVETO
             this.LocationName.HeaderText = "Location";
             this.LocationName.Name = "LocationName";
             this.LocationName.ReadOnly = true;
-            this.LocationName.Width = 160;
+            this.LocationName.Width = 150;
             this.Unit.HeaderText = "Unit";
             this.Unit.Name = "Unit";
             this.Unit.ReadOnly = true;
@@ -728,11 +742,11 @@ namespace VELVETO
             this.Address.HeaderText = "Address";
             this.Address.Name = "Address";
             this.Address.ReadOnly = true;
-            this.Address.Width = 180;
+            this.Address.Width = 170;
             this.Status.HeaderText = "Status";
             this.Status.Name = "Status";
             this.Status.ReadOnly = true;
-            this.Status.Width = 110;
+            this.Status.AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
             this.buttonStart.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
             this.buttonStart.BackColor = Color.FromArgb(0xea, 0xf4, 0xff);
             this.buttonStart.Font = new Font("Arial", 12f, FontStyle.Bold, GraphicsUnit.Point, 0);
