@@ -1,5 +1,12 @@
+using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Diagnostics;
+using System.IO;
+using System.IO.Ports;
+using System.Runtime.Serialization;
+using System.Threading;
+using System.Windows.Forms;
 using Xunit;
 
 namespace VELVETO.Tests
@@ -80,6 +87,78 @@ namespace VELVETO.Tests
 
                 Records = Records_Of(Db, 0x3333);
                 Assert.Equal(Counter, Data(Records, 4, 0x3C40));
+            }
+        }
+
+        private static string[] Deploy(DNSDeploy Page, DNS_Main Main)
+        {
+            ((Button)Page.Controls["buttonStart"]).PerformClick();
+            for (int i = 0; i < 400 && ((Button)Page.Controls["buttonStop"]).Enabled; i++)
+            {
+                Thread.Sleep(20);
+                if (Main.serialPortDNM.BytesToRead > 0)
+                    Page.DataReceived(Main.serialPortDNM, null);
+                Page.Communications_Tick();
+            }
+            List<string> Status = new List<string>();
+            foreach (DataGridViewRow Row in ((DataGridView)Page.Controls["dataGridModules"]).Rows)
+                Status.Add((string)Row.Cells[4].Value);
+            return Status.ToArray();
+        }
+
+        [Fact]
+        public void The_Page_Deploys_Through_The_Stand_In_Only_When_Every_Module_Is_Configured()
+        {
+            string Stub = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "stubs", "dnm_stick.py"));
+            string Port = "/dev/ttyUSB" + (100 + (Process.GetCurrentProcess().Id + 400) % 800);
+            using (Test_Project P = new Test_Project("Plant A"))
+            {
+                long Pump = P.Db.Insert_Location("Pump", 0, 0, false, true, false, false, false, false);
+                long Panel = P.Db.Insert_Location("Panel", 100, 0, false, false, true, false, false, false);
+                P.Db.Insert_Output(Panel, P.Db.Insert_Input(Pump, "Level", 'A', DNM_2A4D.Module_Number), DNM_Display.Module_Number);
+                DataTable Addr = new DataTable();
+                P.Db.Load_Network_Addresses(ref Addr);
+                string State = Path.Combine(P.Folder, "modules.txt");
+                File.WriteAllText(State, "0000000000001111 5022-2\n");
+                Process Stick;
+                try
+                {
+                    Stick = Process.Start(new ProcessStartInfo("python3", "\"" + Stub + "\" " + Port.Substring(11) + " \"" + State + "\" " +
+                        DataBaseHelper.GetInt64(Addr.Rows[0], "Network_Address").ToString("X16")) { UseShellExecute = false, RedirectStandardOutput = true });
+                }
+                catch (Exception) { return; }
+                try
+                {
+                    for (int i = 0; i < 50 && !File.Exists(Port) && !Stick.HasExited; i++)
+                        Thread.Sleep(100);
+                    if (!File.Exists(Port))
+                        return;
+                    // Only serialPortDNM and DNS_Db of the main form are used on this path.
+                    DNS_Main Main = (DNS_Main)FormatterServices.GetUninitializedObject(typeof(DNS_Main));
+                    GC.SuppressFinalize(Main);
+                    Main.DNS_Db = P.Db;
+                    Main.serialPortDNM = new SerialPort(Port, 19200);
+                    try { Main.serialPortDNM.Open(); }
+                    catch (IOException) { return; }
+                    DNSDeploy Page = new DNSDeploy();
+                    Page.Main_Form = Main;
+                    Page.Initialize_Deploy();
+
+                    Assert.Equal(new[] { "Configured", "Not Found" }, Deploy(Page, Main));
+                    Assert.False(P.Db.Update_Deployed());
+
+                    File.AppendAllText(State, "0000000000002222 5022-4\n");
+                    Thread.Sleep(500);
+                    Assert.Equal(new[] { "Configured", "Configured" }, Deploy(Page, Main));
+                    Assert.True(P.Db.Update_Deployed());
+                }
+                finally
+                {
+                    if (!Stick.HasExited)
+                        Stick.Kill();
+                    Stick.WaitForExit();
+                    File.Delete(Port);
+                }
             }
         }
     }
