@@ -97,7 +97,7 @@ namespace VELVETO
         /// <summary>
         /// The model number of a model string such as "5022-2", or 0 when unknown.
         /// </summary>
-        public static long Model_Number(string Model)
+        private static long Model_Number(string Model)
         {
             int Index = Array.IndexOf(Model_Strings, Model);
             return Index < 0 ? 0 : Model_Numbers[Index];
