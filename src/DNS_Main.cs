@@ -1242,10 +1242,19 @@ namespace VELVETO
                     }
                 }
             }
-            // Mono never raises DataReceived, so bytes waiting on the port are handed over here.
-            if (serialPortDNM.IsOpen && serialPortDNM.BytesToRead > 0)
+            // Mono never raises DataReceived, so bytes waiting on the port are handed over here. A
+            // port whose device is gone throws, and is then closed.
+            try
             {
-                serialPortDNM_DataReceived(serialPortDNM, null);
+                if (serialPortDNM.IsOpen && serialPortDNM.BytesToRead > 0)
+                {
+                    serialPortDNM_DataReceived(serialPortDNM, null);
+                }
+            }
+            catch (Exception Any)
+            {
+                Console.WriteLine("timerCommunications_Tick: " + Any.Message);
+                Disconnect_USB();
             }
             // Each tick is passed only to the page now on screen (Working_Page), which can differ
             // from the page that owns the serial data.

@@ -120,26 +120,19 @@ namespace VELVETO.Tests
                 P.Db.Load_Network_Addresses(ref Addr);
                 string State = Path.Combine(P.Folder, "modules.txt");
                 File.WriteAllText(State, "0000000000001111 5022-2\n");
-                Process Stick;
-                try
-                {
-                    Stick = Process.Start(new ProcessStartInfo("python3", "\"" + Stub + "\" " + Port.Substring(11) + " \"" + State + "\" " +
+                Process Stick = Process.Start(new ProcessStartInfo("python3", "\"" + Stub + "\" " + Port.Substring(11) + " \"" + State + "\" " +
                         DataBaseHelper.GetInt64(Addr.Rows[0], "Network_Address").ToString("X16")) { UseShellExecute = false, RedirectStandardOutput = true });
-                }
-                catch (Exception) { return; }
                 try
                 {
                     for (int i = 0; i < 50 && !File.Exists(Port) && !Stick.HasExited; i++)
                         Thread.Sleep(100);
-                    if (!File.Exists(Port))
-                        return;
+                    Assert.True(File.Exists(Port));
                     // Only serialPortDNM and DNS_Db of the main form are used on this path.
                     DNS_Main Main = (DNS_Main)FormatterServices.GetUninitializedObject(typeof(DNS_Main));
                     GC.SuppressFinalize(Main);
                     Main.DNS_Db = P.Db;
                     Main.serialPortDNM = new SerialPort(Port, 19200);
-                    try { Main.serialPortDNM.Open(); }
-                    catch (IOException) { return; }
+                    Main.serialPortDNM.Open();
                     DNSDeploy Page = new DNSDeploy();
                     Page.Main_Form = Main;
                     Page.Initialize_Deploy();
