@@ -18,7 +18,11 @@ namespace VELVETO
         #region Public Properties
         public DNS_Main MainForm
         {
-            set { Main_Form = value; }
+            set
+            {
+                Main_Form = value;
+                Load_Modules();
+            }
         }
         /// <summary>
         /// Idle stops a long mode; a mode stopped before it finished reports where it stopped.
@@ -71,6 +75,7 @@ namespace VELVETO
         /// commands without the stick's unicast prefix.
         /// </summary>
         private bool Direct;
+        private string Project_Name = "";
         private Int64 Network_Address;
         private int Short_Address;
         private int Channel;
@@ -106,13 +111,18 @@ namespace VELVETO
             Show_Message();
             Show_Cancel_Button(false);
         }
-        /// <summary>
-        /// Each showing reloads the project's network address and the modules that have a radio
-        /// address, since the project may have changed while the page was hidden.
-        /// </summary>
         private void DNSDiagnostics_VisibleChanged(object sender, EventArgs e)
         {
-            if (!Visible || Main_Form == null || Main_Form.DNS_Db == null)
+            if (Visible)
+                Load_Modules();
+        }
+        /// <summary>
+        /// Loads the project's network address and the modules that have a radio address; each
+        /// showing loads them again, since the project may have changed while the page was hidden.
+        /// </summary>
+        private void Load_Modules()
+        {
+            if (Main_Form == null || Main_Form.DNS_Db == null)
                 return;
             try
             {
@@ -122,6 +132,7 @@ namespace VELVETO
                 Main_Form.DNS_Db.Load_Network_Addresses(ref Addr_Table);
                 Main_Form.DNS_Db.Load_Locations(ref Loc_Table);
                 Main_Form.DNS_Db.Load_DNM_Map(ref Map_Table);
+                Project_Name = Main_Form.DNS_Db.Project_Name;
                 Network_Address = 0;
                 Short_Address = 0;
                 Channel = 0;
@@ -148,6 +159,8 @@ namespace VELVETO
                     comboBoxModule.Items.Add(String.Format("{0} {1}, unit {2}", Addr.ToString("X16"), Name, Unit));
                     Module_Units.Add(Unit);
                 }
+                if (comboBoxModule.Items.Count > 0 && comboBoxModule.Text.Length == 0)
+                    comboBoxModule.SelectedIndex = 0;
                 Show_Message();
             }
             catch (Exception E)
@@ -162,7 +175,7 @@ namespace VELVETO
             switch (Mode)
             {
                 case DNSSupport.DNM_Diagnostic_Mode.Programming:
-                    labelMessage.Text = "Programming the Data Net Module with the network and the name of project " + (Main_Form == null ? "" : Main_Form.DNS_Project_Name) + ".";
+                    labelMessage.Text = "Programming the Data Net Module with the network and the name of project " + Project_Name + ".";
                     break;
                 case DNSSupport.DNM_Diagnostic_Mode.Updating:
                     labelMessage.Text = "Updating the firmware of the Data Net Module from: " + File_Name;
@@ -293,7 +306,7 @@ namespace VELVETO
             switch (Mode)
             {
                 case DNSSupport.DNM_Diagnostic_Mode.Programming:
-                    Records = Build_Config_Records(Main_Form.DNS_Project_Name, Network_Address, Short_Address, Channel, Unit);
+                    Records = Build_Config_Records(Project_Name, Network_Address, Short_Address, Channel, Unit);
                     break;
                 case DNSSupport.DNM_Diagnostic_Mode.Updating:
                     if (!File.Exists(File_Name))
@@ -358,7 +371,7 @@ namespace VELVETO
             else
             {
                 Mode_Done = true;
-                Result_Text = String.Format("No reply from the module to record {0} of {1}.", Data_Index + 1, Command_Que.Count);
+                Result_Text = String.Format("The module did not confirm record {0} of {1}.", Data_Index + 1, Command_Que.Count);
                 Communications_Phase = Current_Phase = Next_Phase = DNSSupport.Phase.Done_Read;
             }
         }
@@ -430,14 +443,13 @@ namespace VELVETO
         /// <summary>
         /// The four 32-bit counters of a statistics record, one line each.
         /// </summary>
-        private string Format_Statistics(string Data)
+        private string Format_Statistics(S19Helpers Reply)
         {
-            string[] Names = (Mode == DNSSupport.DNM_Diagnostic_Mode.Monitor_Code_Statistics ||
-                Mode == DNSSupport.DNM_Diagnostic_Mode.Normalize_Code_Statistics) ? Code_Names : Point_Names;
+            string[] Names = Reply.Address == 0x3B90 ? Code_Names : Point_Names;
             string Res = "";
-            for (int i = 0; i < 4 && i * 8 + 8 <= Data.Length; i++)
+            for (int i = 0; i < 4 && i * 8 + 8 <= Reply.Data_String.Length; i++)
             {
-                string Hex = Data.Substring(i * 8, 8);
+                string Hex = Reply.Data_String.Substring(i * 8, 8);
                 Res += "\n" + Names[i] + ": " + (i == 3 && Names == Code_Names ? Hex : ((uint)S19Helpers.Hex_Int32(Hex)).ToString());
             }
             return Res;
@@ -465,8 +477,8 @@ namespace VELVETO
                             if (Reply_Confirms(Reply, Command_Que[Data_Index]))
                             {
                                 Progress = Data_Index + 1;
-                                if (Mode != DNSSupport.DNM_Diagnostic_Mode.Updating && Mode != DNSSupport.DNM_Diagnostic_Mode.Programming)
-                                    Statistics = Format_Statistics(Reply.Data_String);
+                                if (Reply.Address == 0x3B80 || Reply.Address == 0x3B90)
+                                    Statistics = Format_Statistics(Reply);
                                 Communications_Phase = Next_Phase;
                             }
                             else
@@ -481,6 +493,7 @@ namespace VELVETO
                         {
                             Direct = true;
                             Connection_Text = "Connected to the Data Net Module " + Res;
+                            Wait_Cnt = 0;
                             Communications_Phase = Next_Phase;
                         }
                     }
@@ -492,6 +505,7 @@ namespace VELVETO
                         if (!Res.Contains("NoPAN") && Index > 0 && S19Helpers.Hex_Int64(Res.Substring(Index + 1)) == Network_Address)
                         {
                             Connection_Text = "Connected to the DNM stick on network " + Network_Address.ToString("X16");
+                            Wait_Cnt = 0;
                             Communications_Phase = Next_Phase;
                         }
                     }
@@ -683,6 +697,8 @@ namespace VELVETO
             // labelConnection
             // 
             this.labelConnection.Font = new System.Drawing.Font("Arial", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.labelConnection.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right)));
             this.labelConnection.Location = new System.Drawing.Point(20, 52);
             this.labelConnection.Name = "labelConnection";
             this.labelConnection.Size = new System.Drawing.Size(700, 20);
@@ -709,6 +725,8 @@ namespace VELVETO
             // labelMessage
             // 
             this.labelMessage.Font = new System.Drawing.Font("Arial", 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.labelMessage.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)
+            | System.Windows.Forms.AnchorStyles.Right)));
             this.labelMessage.Location = new System.Drawing.Point(20, 124);
             this.labelMessage.Name = "labelMessage";
             this.labelMessage.Size = new System.Drawing.Size(700, 48);
@@ -733,9 +751,9 @@ namespace VELVETO
             // 
             this.buttonCancel.BackColor = System.Drawing.Color.FromArgb(((int)(((byte)(234)))), ((int)(((byte)(244)))), ((int)(((byte)(255)))));
             this.buttonCancel.Font = new System.Drawing.Font("Arial", 12F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.buttonCancel.Location = new System.Drawing.Point(20, 336);
+            this.buttonCancel.Location = new System.Drawing.Point(570, 172);
             this.buttonCancel.Name = "buttonCancel";
-            this.buttonCancel.Size = new System.Drawing.Size(224, 58);
+            this.buttonCancel.Size = new System.Drawing.Size(150, 40);
             this.buttonCancel.TabIndex = 7;
             this.buttonCancel.Text = "Cancel";
             this.buttonCancel.UseVisualStyleBackColor = false;
