@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Drawing;
 using System.Globalization;
 using System.IO;
 using System.Windows.Forms;
@@ -59,11 +58,9 @@ namespace VELVETO
         /// <summary>
         /// Commands of the running mode, built by Build_Command_List and indexed by Data_Index.
         /// </summary>
-        public List<string> Command_Que = new List<string>();
-        public int Data_Index;
-        public DNSSupport.Phase Communications_Phase;
-        public String Cmd_Sent;
-
+        private List<string> Command_Que = new List<string>();
+        private int Data_Index;
+        private DNSSupport.Phase Communications_Phase;
         private DNSSupport.Phase Current_Phase;
         private DNSSupport.Phase Next_Phase;
         private int Wait_Cnt;
@@ -342,7 +339,6 @@ namespace VELVETO
         {
             try
             {
-                Cmd_Sent = Cmd;
                 Main_Form.serialPortDNM.DiscardInBuffer();
                 Rx_Buff = "";
                 Wait_Cnt = Dly;
