@@ -466,7 +466,8 @@ namespace VELVETO
                 case DNSSupport.Phase.Wait_Response:
                     {
                         String Res = Search_Response("$Y- ");
-                        if (Res.Length > 0 && Data_Index >= 0 && Data_Index < Command_Que.Count)
+                        // A reply that arrives after the mode was cancelled is dropped.
+                        if (Res.Length > 0 && !Mode_Done && Data_Index >= 0 && Data_Index < Command_Que.Count)
                         {
                             S19Helpers Reply = new S19Helpers(Res.Substring(4));
                             Wait_Cnt = 0;

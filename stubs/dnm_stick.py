@@ -11,12 +11,14 @@ module per line and is read again whenever it changes:
     <address, 16 hex> <model string> [I<n>=<value>] [O<n>=<value>] ...
 
 I<n>/O<n> is the input/output on terminal n; a value with a '.' is kept as a float, any other
-as a 32-bit integer. Text after '#' is a comment.
+as a 32-bit integer. The word usb on a line connects that module to the port directly instead of
+the stick: it answers the version query and the $R-/$W- messages itself. Text after '#' is a
+comment.
 """
 import os, select, signal, struct, sys, tty
 
 INPUTS, OUTPUTS, POINT_STATS, CODE_STATS, FLASH, MEMORY = 0x2180, 0x2200, 0x3B80, 0x3B90, 0x4000, 0x20000
-POWER = 3
+POWER, VERSION = 3, '1.0'
 
 def s3(addr, data):
     body = bytes([len(data) + 5]) + addr.to_bytes(4, 'big') + data
@@ -74,8 +76,8 @@ def load(path, modules):
             continue
         addr = '%016X' % int(words[0], 16)
         m = seen[addr] = modules.get(addr) or Module(words[1])
-        m.model = words[1]
-        for w in words[2:]:
+        m.model, m.usb = words[1], 'usb' in words[2:]
+        for w in [w for w in words[2:] if w != 'usb']:
             name, value = w.split('=')
             at = (INPUTS if name[0].upper() == 'I' else OUTPUTS) + 4 * (int(name[1:]) - 1)
             m.mem[at:at + 4] = struct.pack('>f', float(value)) if '.' in value else struct.pack('>i', int(value))
@@ -90,6 +92,13 @@ class Stick:
     def answer(self, cmd):
         """The lines the stick sends back for one command line."""
         net = '%04X,%016X' % (self.network & 0xFFFF, self.network)
+        usb = [m for m in self.modules.values() if m.usb]
+        if usb:
+            if cmd == '&&PELMENIX-DNM-VERS':
+                name = bytes(usb[0].mem[0x3C00:0x3C20]).split(b'\0')[0].decode('ascii', 'replace')
+                return ['%s %s [%s]' % (usb[0].model, name, VERSION)]
+            reply = usb[0].serve(cmd) if cmd.startswith('$') else None
+            return [reply] if reply else []
         if cmd.startswith('ATS03='):
             self.s03 = int(cmd[6:], 16)
             return ['OK']
