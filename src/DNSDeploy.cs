@@ -173,6 +173,19 @@ namespace VELVETO
             return Map.Length > 0 ? DataBaseHelper.GetInt64(Map[0], "Device_Address") : 0;
         }
         /// <summary>
+        /// The project name (0x3C00, 32 bytes, zero padded) and the network configuration
+        /// (0x3C20: network address, short address, channel, unit, 4 zero bytes).
+        /// </summary>
+        public static List<string> Build_Config_Records(string Project_Name, Int64 Net_Address, int Short_Addr, int Chan, int Unit)
+        {
+            List<string> Records = new List<string>();
+            string Name = S19Helpers.String_Hex(Project_Name, 32).Substring(0, 64);
+            Records.Add(S19Helpers.Build_S19_Data("S3", Name.Substring(0, 32), 0x3C00));
+            Records.Add(S19Helpers.Build_S19_Data("S3", Name.Substring(32), 0x3C10));
+            Records.Add(S19Helpers.Build_S19_Data("S3", Net_Address.ToString("X16") + Short_Addr.ToString("X4") + Chan.ToString("X2") + Unit.ToString("X2") + "00000000", 0x3C20));
+            return Records;
+        }
+        /// <summary>
         /// The S3 records that configure the module of a DNMMap row, in the module's memory map:
         /// project name at 0x3C00 (32 bytes), network address, short address, channel and unit at
         /// 0x3C20, transfer entry count at 0x3C30 and the 20-byte entries from 0x3C40, at most 16
@@ -194,11 +207,7 @@ namespace VELVETO
                 Channel = DataBaseHelper.GetInt32(Addr_Table.Rows[0], "Channel");
             }
 
-            string Name = S19Helpers.String_Hex(Db.Project_Name, 32).Substring(0, 64);
-            Records.Add(S19Helpers.Build_S19_Data("S3", Name.Substring(0, 32), 0x3C00));
-            Records.Add(S19Helpers.Build_S19_Data("S3", Name.Substring(32), 0x3C10));
-            Records.Add(S19Helpers.Build_S19_Data("S3", Network_Address.ToString("X16") + Short_Address.ToString("X4") + Channel.ToString("X2") +
-                DataBaseHelper.GetInt32(Map, "Unit").ToString("X2") + "00000000", 0x3C20));
+            Records.AddRange(Build_Config_Records(Db.Project_Name, Network_Address, Short_Address, Channel, DataBaseHelper.GetInt32(Map, "Unit")));
 
             List<DNSXFerTable> Table = Build_XFer_Table(Db, DataBaseHelper.GetInt64(Map, "Device_Address"));
             Records.Add(S19Helpers.Build_S19_Data("S3", Table.Count.ToString("X4") + new String('0', 28), 0x3C30));

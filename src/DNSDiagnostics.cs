@@ -260,19 +260,6 @@ namespace VELVETO
             }
             return Records;
         }
-        /// <summary>
-        /// The project name (0x3C00, 32 bytes, zero padded) and the network configuration
-        /// (0x3C20: network address, short address, channel, unit, 4 zero bytes).
-        /// </summary>
-        public static List<string> Build_Config_Records(string Project_Name, Int64 Net_Address, int Short_Addr, int Chan, int Unit)
-        {
-            List<string> Records = new List<string>();
-            string Name = S19Helpers.String_Hex(Project_Name, 32).Substring(0, 64);
-            Records.Add(S19Helpers.Build_S19_Data("S3", Name.Substring(0, 32), 0x3C00));
-            Records.Add(S19Helpers.Build_S19_Data("S3", Name.Substring(32), 0x3C10));
-            Records.Add(S19Helpers.Build_S19_Data("S3", Net_Address.ToString("X16") + Short_Addr.ToString("X4") + Chan.ToString("X2") + Unit.ToString("X2") + "00000000", 0x3C20));
-            return Records;
-        }
         #endregion
         #region Private Methods
         /// <summary>
@@ -303,7 +290,7 @@ namespace VELVETO
             switch (Mode)
             {
                 case DNSSupport.DNM_Diagnostic_Mode.Programming:
-                    Records = Build_Config_Records(Project_Name, Network_Address, Short_Address, Channel, Unit);
+                    Records = DNSDeploy.Build_Config_Records(Project_Name, Network_Address, Short_Address, Channel, Unit);
                     break;
                 case DNSSupport.DNM_Diagnostic_Mode.Updating:
                     if (!File.Exists(File_Name))

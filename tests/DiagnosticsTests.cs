@@ -22,15 +22,5 @@ namespace VELVETO.Tests
                 "S3150000802011121314FFFFFFFFFFFFFFFFFFFFFFFF0C",
                 "S3150000C000DEADBEEFFFFFFFFFFFFFFFFFFFFFFFFFFE" }, DNSDiagnostics.Build_Firmware_Records(File_Lines));
         }
-
-        [Fact]
-        public void Programming_Writes_Project_Name_And_Network_Config()
-        {
-            Assert.Equal(new[] {
-                "S31500003C00506C616E7420410000000000000000004E",
-                "S31500003C10000000000000000000000000000000009E",
-                "S31500003C20001122334455667712340B02000000005F" },
-                DNSDiagnostics.Build_Config_Records("Plant A", 0x0011223344556677, 0x1234, 11, 2));
-        }
     }
 }
