@@ -427,10 +427,6 @@ namespace VELVETO {
             "@Term", Terminal, "@OriginName", DataBaseHelper.GetString (R, "Location"));
       }
 
-      public void Rename_Input (long Data_ID, string Data_Name) {
-         Execute ("UPDATE Inputs SET Data_Name = @Name WHERE Data_ID = @Id", "@Name", Data_Name, "@Id", Data_ID);
-      }
-
       /// <summary>
       /// Deleting an input also deletes the outputs linked to it.
       /// </summary>

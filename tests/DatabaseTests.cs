@@ -160,7 +160,11 @@ namespace VELVETO.Tests
                 P.Db.Insert_DNM_Map(Node, DNM_Node.Module_Number);
                 P.Db.Insert_DNM_Map(Panel, DNM_2A4D.Module_Number);
                 P.Db.Update_Location(Tank, "Tank 2", true, false, false, false, false);
-                P.Db.Rename_Input(Ids[3], "Depth");
+                using (var Cn = new System.Data.SQLite.SQLiteConnection("Data Source=" + P.File_Path))
+                {
+                    Cn.Open();
+                    new System.Data.SQLite.SQLiteCommand("UPDATE Inputs SET Data_Name = 'Depth' WHERE Data_ID = " + Ids[3], Cn).ExecuteNonQuery();
+                }
 
                 P.Db.Update_Location_Names();
                 P.Db.Update_Data_Names();
