@@ -535,17 +535,25 @@ namespace VELVETO {
       }
 
       /// <summary>
-      /// The border appears only while the mouse is over the control.
+      /// The border appears only while the mouse is over the control. It is drawn in a padding of
+      /// one pixel, as a new BorderStyle recreates the window under Mono: that drops the click that
+      /// comes with the mouse and leaves the old picture box window, unpainted, over the new one.
+      /// A dialog takes the mouse without a MouseLeave, so the border is drawn only while the
+      /// mouse is really over the control.
       /// </summary>
       private void DNSLocation_MouseEnter (object sender, EventArgs e) {
-         this.BorderStyle = BorderStyle.FixedSingle;
+         Padding = new Padding (1);
+         Invalidate ();
       }
 
       private void DNSLocation_MouseLeave (object sender, EventArgs e) {
-         // A new border recreates the window under Mono, which raises Leave and Enter again while
-         // the mouse stays over it; the border goes only once the mouse is outside.
-         if (!ClientRectangle.Contains (PointToClient (MousePosition))) {
-            this.BorderStyle = BorderStyle.None;
+         Padding = new Padding (0);
+         Invalidate ();
+      }
+
+      private void DNSLocation_Paint (object sender, PaintEventArgs e) {
+         if (ClientRectangle.Contains (PointToClient (MousePosition))) {
+            e.Graphics.DrawRectangle (SystemPens.WindowFrame, 0, 0, Width - 1, Height - 1);
          }
       }
 
@@ -625,6 +633,7 @@ namespace VELVETO {
          Load += DNSLocation_Load;
          MouseEnter += new EventHandler (DNSLocation_MouseEnter);
          MouseLeave += new EventHandler (DNSLocation_MouseLeave);
+         Paint += new PaintEventHandler (DNSLocation_Paint);
          ((ISupportInitialize) (pictureBoxLoc)).EndInit ();
          ResumeLayout (false);
       }

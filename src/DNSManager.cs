@@ -18,6 +18,8 @@ namespace VELVETO {
       private void DNSManager_MouseDown (object sender, MouseEventArgs e) {
          if (e.Button == MouseButtons.Left) {
             DoDragDrop (this, DragDropEffects.Copy);
+            // The drag took the mouse without a MouseLeave; repainted, the icon loses its border.
+            dnsLocationNew.Invalidate ();
          }
       }
 
