@@ -460,13 +460,13 @@ namespace VELVETO
             buttonFirmware.Tag = DNSSupport.DNM_Diagnostic_Mode.Updating;
             Setup_Button(buttonPointStatistics, "buttonPointStatistics", 5, 66, 86, "Point Stats", buttonDiagMode_Click);
             buttonPointStatistics.Tag = DNSSupport.DNM_Diagnostic_Mode.Monitor_Point_Statistics;
-            Setup_Button(buttonCodeStatistics, "buttonCodeStatistics", 95, 16, 86, "Code Stats", buttonDiagMode_Click);
+            Setup_Button(buttonCodeStatistics, "buttonCodeStatistics", 95, 16, 100, "Code Stats", buttonDiagMode_Click);
             buttonCodeStatistics.Tag = DNSSupport.DNM_Diagnostic_Mode.Monitor_Code_Statistics;
-            Setup_Button(buttonNormalizeCodes, "buttonNormalizeCodes", 95, 41, 86, "Normalize Codes", buttonDiagMode_Click);
+            Setup_Button(buttonNormalizeCodes, "buttonNormalizeCodes", 95, 41, 100, "Normalize Codes", buttonDiagMode_Click);
             buttonNormalizeCodes.Tag = DNSSupport.DNM_Diagnostic_Mode.Normalize_Code_Statistics;
-            Setup_Button(buttonNormalizePoints, "buttonNormalizePoints", 95, 66, 86, "Normalize Points", buttonDiagMode_Click);
+            Setup_Button(buttonNormalizePoints, "buttonNormalizePoints", 95, 66, 100, "Normalize Points", buttonDiagMode_Click);
             buttonNormalizePoints.Tag = DNSSupport.DNM_Diagnostic_Mode.Normalize_Point_Statistics;
-            Setup_Group(groupBoxDiagnostics, "groupBoxDiagnostics", "Diagnostics", 494, 186, new Control[] { buttonProgramming, buttonFirmware, buttonPointStatistics, buttonCodeStatistics, buttonNormalizeCodes, buttonNormalizePoints });
+            Setup_Group(groupBoxDiagnostics, "groupBoxDiagnostics", "Diagnostics", 494, 200, new Control[] { buttonProgramming, buttonFirmware, buttonPointStatistics, buttonCodeStatistics, buttonNormalizeCodes, buttonNormalizePoints });
             groupBoxDiagnostics.Visible = false;
 
             // DNSRibbonMenu
