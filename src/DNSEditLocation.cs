@@ -47,8 +47,11 @@ namespace VELVETO {
       private Label labelOutputs;
       private ListBox listBoxOutputs;
       private ComboBox comboBoxLinks;
+      private ComboBox comboBoxOutputModule;
       private Button buttonAddOutput;
       private Button buttonDeleteOutput;
+
+      private static readonly long[] Output_Models = { DNM_2A4D.Module_Number, DNM_Display.Module_Number, DNM_GateWay.Module_Number };
 
       public DNSEditLocation (DNSLocation Location, DNSDatabase Db, IEnumerable<DNSLocation> Locations, bool Edit_IO) {
          InitializeComponent ();
@@ -141,13 +144,12 @@ namespace VELVETO {
       }
 
       /// <summary>
-      /// A digital value is driven on a 2A4D; other values are shown on a display.
+      /// The value is driven on a 2A4D, shown on a display or exposed by a gateway, as chosen.
       /// </summary>
       private void buttonAddOutput_Click (object sender, EventArgs e) {
          if (comboBoxLinks.SelectedIndex >= 0) {
             DNSLink Link = Links [comboBoxLinks.SelectedIndex];
-            DataRow In = All_Inputs.Select ("Data_ID = " + Link.Data_ID) [0];
-            Local_Db.Insert_Output (Loc.Id, Link.Data_ID, DataBaseHelper.GetString (In, "Data_Type") == "D" ? DNM_2A4D.Module_Number : DNM_Display.Module_Number);
+            Local_Db.Insert_Output (Loc.Id, Link.Data_ID, Output_Models [comboBoxOutputModule.SelectedIndex]);
             Fill_Lists ();
          }
       }
@@ -190,6 +192,7 @@ namespace VELVETO {
          labelOutputs = new Label ();
          listBoxOutputs = new ListBox ();
          comboBoxLinks = new ComboBox ();
+         comboBoxOutputModule = new ComboBox ();
          buttonAddOutput = new Button ();
          buttonDeleteOutput = new Button ();
          groupBoxType.SuspendLayout ();
@@ -276,6 +279,7 @@ namespace VELVETO {
          groupBoxIO.Controls.Add (labelOutputs);
          groupBoxIO.Controls.Add (listBoxOutputs);
          groupBoxIO.Controls.Add (comboBoxLinks);
+         groupBoxIO.Controls.Add (comboBoxOutputModule);
          groupBoxIO.Controls.Add (buttonAddOutput);
          groupBoxIO.Controls.Add (buttonDeleteOutput);
          groupBoxIO.Location = new Point (230, 12);
@@ -318,6 +322,12 @@ namespace VELVETO {
          comboBoxLinks.Location = new Point (170, 180);
          comboBoxLinks.Name = "comboBoxLinks";
          comboBoxLinks.Size = new Size (150, 24);
+         comboBoxOutputModule.DropDownStyle = ComboBoxStyle.DropDownList;
+         comboBoxOutputModule.Items.AddRange (new object[] { "I/O Module", "Display", "Gateway" });
+         comboBoxOutputModule.Location = new Point (170, 211);
+         comboBoxOutputModule.Name = "comboBoxOutputModule";
+         comboBoxOutputModule.Size = new Size (150, 24);
+         comboBoxOutputModule.SelectedIndex = 0;
          buttonAddOutput.Location = new Point (170, 242);
          buttonAddOutput.Name = "buttonAddOutput";
          buttonAddOutput.Size = new Size (72, 30);
