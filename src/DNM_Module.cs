@@ -12,6 +12,11 @@ namespace VELVETO {
       public const int Output_Base = 0x2200;
       public const int Statistics_Base = 0x3B80;
 
+      // Every model, in one order, for the pages that look a model up by number or by string.
+      public static readonly long[] Module_Numbers = { DNM_Manager.Module_Number, DNM_2A4D.Module_Number, DNM_2A4D_EP.Module_Number, DNM_Display.Module_Number, DNM_GateWay.Module_Number, DNM_Node.Module_Number };
+      public static readonly string[] Model_Number_Strings = { DNM_Manager.Model_Number_String, DNM_2A4D.Model_Number_String, DNM_2A4D_EP.Model_Number_String, DNM_Display.Model_Number_String, DNM_GateWay.Model_Number_String, DNM_Node.Model_Number_String };
+      public static readonly string[] Short_Descriptions = { DNM_Manager.ShortDescription, DNM_2A4D.ShortDescription, DNM_2A4D_EP.ShortDescription, DNM_Display.ShortDescription, DNM_GateWay.ShortDescription, DNM_Node.ShortDescription };
+
       public long DNM_Model;
       public long DNM_Address;
       public int DNM_Unit;

@@ -57,8 +57,6 @@ namespace VELVETO
         private int Search_Cnt;
         private String Rx_Buff = "";
 
-        private static readonly long[] Model_Numbers = { DNM_Manager.Module_Number, DNM_2A4D.Module_Number, DNM_2A4D_EP.Module_Number, DNM_Display.Module_Number, DNM_GateWay.Module_Number, DNM_Node.Module_Number };
-        private static readonly string[] Model_Strings = { DNM_Manager.Model_Number_String, DNM_2A4D.Model_Number_String, DNM_2A4D_EP.Model_Number_String, DNM_Display.Model_Number_String, DNM_GateWay.Model_Number_String, DNM_Node.Model_Number_String };
 
         private IContainer components;
         private Label labelTitle;
@@ -99,8 +97,8 @@ namespace VELVETO
         /// </summary>
         private static long Model_Number(string Model)
         {
-            int Index = Array.IndexOf(Model_Strings, Model);
-            return Index < 0 ? 0 : Model_Numbers[Index];
+            int Index = Array.IndexOf(DNM_Module.Model_Number_Strings, Model);
+            return Index < 0 ? 0 : DNM_Module.Module_Numbers[Index];
         }
         /// <summary>
         /// Gives each found module not yet in Maps the first row of its model without an address.
@@ -246,8 +244,8 @@ namespace VELVETO
                     N.Location_Name = DataBaseHelper.GetString(Loc[0], "Location");
                 Nodes.Add(N);
 
-                int Index = Array.IndexOf(Model_Numbers, DataBaseHelper.GetInt64(Row, "ModelNumber"));
-                dataGridModules.Rows.Add(N.Location_Name, N.Unit_Number, Index < 0 ? "" : Model_Strings[Index],
+                int Index = Array.IndexOf(DNM_Module.Module_Numbers, DataBaseHelper.GetInt64(Row, "ModelNumber"));
+                dataGridModules.Rows.Add(N.Location_Name, N.Unit_Number, Index < 0 ? "" : DNM_Module.Model_Number_Strings[Index],
                     N.Device_Number == 0 ? "" : N.Device_Number.ToString("X16"), "");
             }
         }

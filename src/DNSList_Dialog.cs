@@ -34,24 +34,14 @@ namespace VELVETO
 
         protected static string Module_Name(long Model)
         {
-            if (Model == DNM_Manager.Module_Number) return DNM_Manager.ShortDescription;
-            if (Model == DNM_2A4D.Module_Number) return DNM_2A4D.ShortDescription;
-            if (Model == DNM_2A4D_EP.Module_Number) return DNM_2A4D_EP.ShortDescription;
-            if (Model == DNM_Display.Module_Number) return DNM_Display.ShortDescription;
-            if (Model == DNM_GateWay.Module_Number) return DNM_GateWay.ShortDescription;
-            if (Model == DNM_Node.Module_Number) return DNM_Node.ShortDescription;
-            return "";
+            int Index = Array.IndexOf(DNM_Module.Module_Numbers, Model);
+            return Index < 0 ? "" : DNM_Module.Short_Descriptions[Index];
         }
 
         protected static string Model_String(long Model)
         {
-            if (Model == DNM_Manager.Module_Number) return DNM_Manager.Model_Number_String;
-            if (Model == DNM_2A4D.Module_Number) return DNM_2A4D.Model_Number_String;
-            if (Model == DNM_2A4D_EP.Module_Number) return DNM_2A4D_EP.Model_Number_String;
-            if (Model == DNM_Display.Module_Number) return DNM_Display.Model_Number_String;
-            if (Model == DNM_GateWay.Module_Number) return DNM_GateWay.Model_Number_String;
-            if (Model == DNM_Node.Module_Number) return DNM_Node.Model_Number_String;
-            return "";
+            int Index = Array.IndexOf(DNM_Module.Module_Numbers, Model);
+            return Index < 0 ? "" : DNM_Module.Model_Number_Strings[Index];
         }
 
         /// <summary>
