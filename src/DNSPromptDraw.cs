@@ -1,68 +1,10 @@
-using System;
-using System.Drawing;
-using System.Windows.Forms;
-
 namespace VELVETO {
    /// <summary>
-   /// Quick help for drawing the site plan. Close hides every prompt through the page.
+   /// Quick help for drawing the site plan.
    /// </summary>
-   public class DNSPromptDraw : Form {
-      private DNSGraphic Graphic_Form;
-      private Label labelHelp;
-      private Button buttonClose;
-
-      public DNSPromptDraw () {
-         InitializeComponent ();
-         Location = new Point (Screen.PrimaryScreen.WorkingArea.Right - Width - 20, 140);
-      }
-
-      public DNSGraphic GraphicForm {
-         set {
-            Graphic_Form = value;
-            Owner = value.FindForm ();
-         }
-      }
-
-      private void buttonClose_Click (object sender, EventArgs e) {
-         Graphic_Form.Hide_Prompts ();
-      }
-
-      private void InitializeComponent () {
-         labelHelp = new Label ();
-         buttonClose = new Button ();
-         SuspendLayout ();
-         // 
-         // labelHelp
-         // 
-         labelHelp.Location = new Point (10, 10);
-         labelHelp.Name = "labelHelp";
-         labelHelp.Size = new Size (300, 160);
-         labelHelp.Text = "Draw the site plan of the project.\r\n\r\nRight-click the grid to choose a tool: Location, Line, Rectangle, Ellipse or Image, or to delete the drawing under the mouse. With the left button drag out a shape or the bounds of an image.\r\n\r\nDrag the box at the bottom left onto the grid, or click with the Location tool, to place a location.";
-         // 
-         // buttonClose
-         // 
-         buttonClose.Location = new Point (215, 175);
-         buttonClose.Name = "buttonClose";
-         buttonClose.Size = new Size (95, 30);
-         buttonClose.TabIndex = 0;
-         buttonClose.Text = "Close";
-         buttonClose.Click += new EventHandler (buttonClose_Click);
-         // 
-         // DNSPromptDraw
-         // 
-         BackColor = Color.FromArgb (234, 244, 255);
-         ClientSize = new Size (320, 215);
-         ControlBox = false;
-         Controls.Add (labelHelp);
-         Controls.Add (buttonClose);
-         Font = new Font ("Arial", 9.75F, FontStyle.Regular, GraphicsUnit.Point, ((byte) (0)));
-         ForeColor = Color.FromArgb (0, 51, 102);
-         FormBorderStyle = FormBorderStyle.FixedToolWindow;
-         Name = "DNSPromptDraw";
-         ShowInTaskbar = false;
-         StartPosition = FormStartPosition.Manual;
-         Text = "DNS - Quick Help: Draw";
-         ResumeLayout (false);
+   public class DNSPromptDraw : DNSPrompt {
+      public DNSPromptDraw ()
+         : base ("Draw", "Draw the site plan of the project.\r\n\r\nRight-click the grid to choose a tool: Location, Line, Rectangle, Ellipse or Image, or to delete the drawing under the mouse. With the left button drag out a shape or the bounds of an image.\r\n\r\nDrag the box at the bottom left onto the grid, or click with the Location tool, to place a location.") {
       }
    }
 }
