@@ -296,14 +296,6 @@ namespace VELVETO
             Show_Message(Msg);
         }
         /// <summary>
-        /// The stick failed: closes the port, so that plugging it in again finds it.
-        /// </summary>
-        private void Stick_Error(string Msg)
-        {
-            MainForm.Disconnect_USB();
-            Stop_Deploy(Msg);
-        }
-        /// <summary>
         /// Records the deploy when every module of the project was configured.
         /// </summary>
         private void Finish_Deploy()
@@ -561,7 +553,7 @@ namespace VELVETO
                 {
                     case DNSSupport.Phase.Search_Module:
                         if (Search_Cnt-- <= 0)
-                            Stick_Error("DNM Stick not found!");
+                            Stop_Deploy("DNM Stick not found!");
                         else if (MainForm.Search_DNM())
                         {
                             Current_Phase = Communications_Phase;
@@ -645,10 +637,10 @@ namespace VELVETO
                         Request_Write();
                         break;
                     case DNSSupport.Phase.Error_Not_Connected:
-                        Stick_Error("Can not connect to a DNS Network!");
+                        Stop_Deploy("Can not connect to a DNS Network!");
                         break;
                     case DNSSupport.Phase.Error_Not_DNS_Stick:
-                        Stick_Error("Connected to Data Net Module. Only DNM Stick is Supported for this Feature!");
+                        Stop_Deploy("Connected to Data Net Module. Only DNM Stick is Supported for this Feature!");
                         break;
                     case DNSSupport.Phase.Wait_DNM_Local_Version:
                     case DNSSupport.Phase.Wait_Network_Info:

@@ -137,6 +137,13 @@ namespace VELVETO.Tests
                     Page.Main_Form = Main;
                     Page.Initialize_Deploy();
 
+                    // A stick that joins no network of the project stays open, so Start tries it again.
+                    long Network = DataBaseHelper.GetInt64(Addr.Rows[0], "Network_Address");
+                    P.Db.Save_Network_Address(Network + 1, 0, 0);
+                    Deploy(Page, Main);
+                    Assert.True(Main.serialPortDNM.IsOpen);
+                    P.Db.Save_Network_Address(Network, 0, 0);
+
                     Assert.Equal(new[] { "Configured", "Not Found" }, Deploy(Page, Main));
                     Assert.False(P.Db.Update_Deployed());
 
