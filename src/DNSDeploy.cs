@@ -382,56 +382,6 @@ namespace VELVETO
             }
             return false;
         }
-        /// <summary>
-        /// Reads the waiting characters up to the next CR. Returns that line, echoed to the
-        /// monitor, or "" when no whole line is waiting yet. Control characters are dropped.
-        /// </summary>
-        private string Read_Line()
-        {
-            try
-            {
-                while (MainForm.serialPortDNM.BytesToRead > 0)
-                {
-                    char CR = (char)MainForm.serialPortDNM.ReadChar();
-                    if (CR == '\r')
-                    {
-                        if (Rx_Buff.Length > 0)
-                        {
-                            string Line = Rx_Buff;
-                            Rx_Buff = "";
-                            MainForm.Set_Term_Message("Rx: " + Line);
-                            return Line;
-                        }
-                    }
-                    else if (!char.IsControl(CR))
-                    {
-                        Rx_Buff += CR;
-                        if (Rx_Buff.Length > 1024)
-                            Rx_Buff = "";
-                    }
-                }
-            }
-            catch (Exception E)
-            {
-                Console.WriteLine("Read_Line: " + E.Message);
-            }
-            return "";
-        }
-        /// <summary>
-        /// Returns the first waiting line that contains Resp, from Resp on; other lines are
-        /// thrown away.
-        /// </summary>
-        private string Search_Response(string Resp)
-        {
-            string Line;
-            while ((Line = Read_Line()).Length > 0)
-            {
-                int Loc = Line.IndexOf(Resp);
-                if (Loc >= 0)
-                    return Line.Substring(Loc);
-            }
-            return "";
-        }
         #endregion
         #region Events
         private void buttonStart_Click(object sender, EventArgs e)
@@ -470,25 +420,25 @@ namespace VELVETO
             {
                 case DNSSupport.Phase.Wait_DNM_Local_Version:
                     // Only a module connected directly answers the version query.
-                    if (Search_Response("5022-").Length > 0)
+                    if (DNSSupport.Search_Response(MainForm, ref Rx_Buff, "5022-").Length > 0)
                         Communications_Phase = Next_Phase;
                     break;
                 case DNSSupport.Phase.Wait_OK:
-                    if (Search_Response("OK").Length > 0)
+                    if (DNSSupport.Search_Response(MainForm, ref Rx_Buff, "OK").Length > 0)
                     {
                         Wait_Cnt = 2;
                         Communications_Phase = Next_Phase;
                     }
                     break;
                 case DNSSupport.Phase.Wait_Delay:
-                    if (Search_Response("JPAN:").Length > 0)
+                    if (DNSSupport.Search_Response(MainForm, ref Rx_Buff, "JPAN:").Length > 0)
                     {
                         Wait_Cnt = 2;
                         Communications_Phase = Next_Phase;
                     }
                     break;
                 case DNSSupport.Phase.Wait_Network_Info:
-                    Res = Search_Response("+N=");
+                    Res = DNSSupport.Search_Response(MainForm, ref Rx_Buff, "+N=");
                     if (Res.Length > 0)
                     {
                         // The stick must have joined the project's network: "+N=COO,<channel>,
@@ -506,7 +456,7 @@ namespace VELVETO
                     }
                     break;
                 case DNSSupport.Phase.Wait_Module_Table:
-                    while ((Res = Read_Line()).Length > 0)
+                    while ((Res = DNSSupport.Read_Line(MainForm, ref Rx_Buff)).Length > 0)
                     {
                         if (Res.StartsWith("NTABLE:"))
                         {
@@ -523,7 +473,7 @@ namespace VELVETO
                     }
                     break;
                 case DNSSupport.Phase.Wait_Response:
-                    Res = Search_Response("UCAST:");
+                    Res = DNSSupport.Search_Response(MainForm, ref Rx_Buff, "UCAST:");
                     if (Res.Length > 0 && Write_Confirmed(Res))
                     {
                         Wait_Cnt = 0;
@@ -531,7 +481,7 @@ namespace VELVETO
                     }
                     break;
                 default:
-                    while (Read_Line().Length > 0) ;
+                    while (DNSSupport.Read_Line(MainForm, ref Rx_Buff).Length > 0) ;
                     break;
             }
         }

@@ -374,46 +374,6 @@ namespace VELVETO
             }
             return Reply.Address == S19Helpers.Hex_Int32(Cmd.Substring(Cmd.IndexOf("$R-") + 3, 4));
         }
-        /// <summary>
-        /// Reads every waiting character into CR-terminated lines and returns the first line that
-        /// holds Resp, from Resp on; other lines are echoed to the monitor and dropped.
-        /// </summary>
-        private string Search_Response(string Resp)
-        {
-            try
-            {
-                while (Main_Form.serialPortDNM.BytesToRead > 0)
-                {
-                    char CR = (char)Main_Form.serialPortDNM.ReadChar();
-                    if (CR == '\r')
-                    {
-                        if (Rx_Buff.Length > 0)
-                        {
-                            Main_Form.Set_Term_Message("Rx: " + Rx_Buff);
-                            int Loc = Rx_Buff.IndexOf(Resp);
-                            if (Loc >= 0)
-                            {
-                                string Res = Rx_Buff.Substring(Loc);
-                                Rx_Buff = "";
-                                return Res;
-                            }
-                        }
-                        Rx_Buff = "";
-                    }
-                    else if (!char.IsControl(CR))
-                    {
-                        Rx_Buff += CR;
-                        if (Rx_Buff.Length > 1024)
-                            Rx_Buff = "";
-                    }
-                }
-            }
-            catch (Exception E)
-            {
-                Console.WriteLine("Search_Response: " + E.Message);
-            }
-            return "";
-        }
         private void Show_Progress()
         {
             labelConnection.Text = Connection_Text;
@@ -452,7 +412,7 @@ namespace VELVETO
             {
                 case DNSSupport.Phase.Wait_Response:
                     {
-                        String Res = Search_Response("$Y- ");
+                        String Res = DNSSupport.Search_Response(Main_Form, ref Rx_Buff, "$Y- ");
                         // A reply that arrives after the mode was cancelled is dropped.
                         if (Res.Length > 0 && !Mode_Done && Data_Index >= 0 && Data_Index < Command_Que.Count)
                         {
@@ -472,7 +432,7 @@ namespace VELVETO
                     break;
                 case DNSSupport.Phase.Wait_DNM_Local_Version:
                     {
-                        String Res = Search_Response("5022-");
+                        String Res = DNSSupport.Search_Response(Main_Form, ref Rx_Buff, "5022-");
                         if (Res.Length > 0)
                         {
                             Direct = true;
@@ -484,7 +444,7 @@ namespace VELVETO
                     break;
                 case DNSSupport.Phase.Wait_Network_Info:
                     {
-                        String Res = Search_Response("+N=");
+                        String Res = DNSSupport.Search_Response(Main_Form, ref Rx_Buff, "+N=");
                         int Index = Res.LastIndexOf(',');
                         if (!Res.Contains("NoPAN") && Index > 0 && S19Helpers.Hex_Int64(Res.Substring(Index + 1)) == Network_Address)
                         {
@@ -495,14 +455,14 @@ namespace VELVETO
                     }
                     break;
                 case DNSSupport.Phase.Wait_OK:
-                    if (Search_Response("OK").Length > 0)
+                    if (DNSSupport.Search_Response(Main_Form, ref Rx_Buff, "OK").Length > 0)
                     {
                         Wait_Cnt = 2;
                         Communications_Phase = Next_Phase;
                     }
                     break;
                 case DNSSupport.Phase.Wait_Delay:
-                    if (Search_Response("JPAN:").Length > 0)
+                    if (DNSSupport.Search_Response(Main_Form, ref Rx_Buff, "JPAN:").Length > 0)
                     {
                         Wait_Cnt = 2;
                         Communications_Phase = Next_Phase;

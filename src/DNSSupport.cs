@@ -94,6 +94,48 @@ namespace VELVETO {
       }
 
       /// <summary>
+      /// Reads the stick's waiting characters into Rx_Buff up to the next CR. Returns that line,
+      /// echoed to the monitor, or "" when no whole line is waiting yet. Control characters are
+      /// dropped.
+      /// </summary>
+      public static string Read_Line (DNS_Main Main, ref string Rx_Buff) {
+         try {
+            while (Main.serialPortDNM.BytesToRead > 0) {
+               char CR = (char) Main.serialPortDNM.ReadChar ();
+               if (CR == '\r') {
+                  if (Rx_Buff.Length > 0) {
+                     string Line = Rx_Buff;
+                     Rx_Buff = "";
+                     Main.Set_Term_Message ("Rx: " + Line);
+                     return Line;
+                  }
+               } else if (!char.IsControl (CR)) {
+                  Rx_Buff += CR;
+                  if (Rx_Buff.Length > 1024)
+                     Rx_Buff = "";
+               }
+            }
+         } catch (Exception E) {
+            Console.WriteLine ("Read_Line: " + E.Message);
+         }
+         return "";
+      }
+
+      /// <summary>
+      /// Returns the first waiting line that contains Resp, from Resp on; other lines are thrown
+      /// away.
+      /// </summary>
+      public static string Search_Response (DNS_Main Main, ref string Rx_Buff, string Resp) {
+         string Line;
+         while ((Line = Read_Line (Main, ref Rx_Buff)).Length > 0) {
+            int Loc = Line.IndexOf (Resp);
+            if (Loc >= 0)
+               return Line.Substring (Loc);
+         }
+         return "";
+      }
+
+      /// <summary>
       /// Splits a path so that Dir + Name + Ext gives it back: Dir keeps its trailing separator and
       /// Ext its dot. Returns false when there is no file name.
       /// </summary>
