@@ -34,6 +34,14 @@ namespace VELVETO {
       }
 
       /// <summary>
+      /// The model string of a model number, such as "5022-2", or "" when unknown.
+      /// </summary>
+      public static string Model_String (long Model) {
+         int Index = Array.IndexOf (Module_Numbers, Model);
+         return Index < 0 ? "" : Model_Number_Strings [Index];
+      }
+
+      /// <summary>
       /// How many inputs and outputs one module of the model takes.
       /// </summary>
       public static int Terminals (long Model) {

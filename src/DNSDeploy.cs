@@ -244,8 +244,7 @@ namespace VELVETO
                     N.Location_Name = DataBaseHelper.GetString(Loc[0], "Location");
                 Nodes.Add(N);
 
-                int Index = Array.IndexOf(DNM_Module.Module_Numbers, DataBaseHelper.GetInt64(Row, "ModelNumber"));
-                dataGridModules.Rows.Add(N.Location_Name, N.Unit_Number, Index < 0 ? "" : DNM_Module.Model_Number_Strings[Index],
+                dataGridModules.Rows.Add(N.Location_Name, N.Unit_Number, DNM_Module.Model_String(DataBaseHelper.GetInt64(Row, "ModelNumber")),
                     N.Device_Number == 0 ? "" : N.Device_Number.ToString("X16"), "");
             }
         }

@@ -38,12 +38,6 @@ namespace VELVETO
             return Index < 0 ? "" : DNM_Module.Short_Descriptions[Index];
         }
 
-        protected static string Model_String(long Model)
-        {
-            int Index = Array.IndexOf(DNM_Module.Module_Numbers, Model);
-            return Index < 0 ? "" : DNM_Module.Model_Number_Strings[Index];
-        }
-
         /// <summary>
         /// Data_Type 'A' analog, 'C' counter, anything else digital.
         /// </summary>
@@ -107,7 +101,7 @@ namespace VELVETO
                         Filter = "DNMMap_ID = " + DataBaseHelper.GetInt64(Map, "DNMMap_ID");
                         foreach (DataRow Point in Inputs.Select(Filter).Concat(Outputs.Select(Filter)).OrderBy(R => DataBaseHelper.GetInt32(R, "Terminal")))
                         {
-                            this.Add_Point(Locations, Point, DataBaseHelper.GetString(Map, "Unit"), Model_String(Model));
+                            this.Add_Point(Locations, Point, DataBaseHelper.GetString(Map, "Unit"), DNM_Module.Model_String(Model));
                         }
                     }
                 }
