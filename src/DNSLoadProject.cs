@@ -66,17 +66,15 @@ namespace VELVETO {
             if (DNSSupport.Parse_File_Name (File_Path, out File_Dir, out Project_Name, out File_Ext)) {
                File_Path = File_Dir + Project_Name + File_Ext;
                this.Project_Name = Project_Name;
-               // Set_Path_Name is called before the existence, extension and version checks, so it
-               // also receives paths that are then rejected.
-               DNSSupport.Set_Path_Name (File_Path);
                if (System.IO.File.Exists (File_Path)) {
                   // The extension test ignores case, so ".DNSDB" passes. A missing file, any other
                   // extension, or a failed version check leaves the dialog open with no message.
                   if (string.Compare (File_Ext, ".dnsdb", true) == 0) {
                      if (DNSDatabase.Verify_Version (File_Path)) {
-                        // File_Name changes only after the version check passes. Any earlier
-                        // failure keeps the previous value.
+                        // File_Name and the stored path change only after the version check
+                        // passes. Any earlier failure keeps the previous values.
                         File_Name = File_Path;
+                        DNSSupport.Set_Path_Name (File_Path);
 
                         // get project and deploy IDs.
                         DNSDatabase.Project_Deployed (File_Path, Project_ID);

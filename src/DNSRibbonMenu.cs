@@ -216,13 +216,14 @@ namespace VELVETO
         }
 
         /// <summary>
-        /// Clone and Rename open the project anew, so the page shown is selected again to use it.
+        /// Clone and Rename open the project anew, so the phase shown (on the graphic page, its
+        /// mode) is selected again to use it.
         /// </summary>
         private void buttonClone_Click(object sender, EventArgs e)
         {
             if (Main_Form.Copy_Project())
             {
-                Main_Form.Select_Working_Panel(Main_Form.Working_Page);
+                Main_Form.Select_Working_Panel(Shown_Phase);
             }
         }
 
@@ -230,7 +231,7 @@ namespace VELVETO
         {
             if (Main_Form.Rename_Project())
             {
-                Main_Form.Select_Working_Panel(Main_Form.Working_Page);
+                Main_Form.Select_Working_Panel(Shown_Phase);
             }
         }
 

@@ -340,6 +340,7 @@ namespace VELVETO
                 DNS_Db = new DNSDatabase(DNS_Db_File);
                 DNS_Db.Project_Name = DNS_Project_Name;
                 DNS_Db.Load_Project();
+                DNSSupport.Set_Path_Name(DNS_Db_File);
                 Make_Title();
                 
                 Success = true;

@@ -1,6 +1,7 @@
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Runtime.Serialization;
 using System.Windows.Forms;
 using Xunit;
@@ -58,6 +59,36 @@ namespace VELVETO.Tests
                 Assert.Equal(1, Dt.Rows.Count);
                 Clone.Load_Project();
                 Assert.Equal("Plant B", Clone.Project_Name);
+            }
+        }
+
+        [Fact]
+        public void A_Renamed_Project_Is_Stored_As_The_Last_One()
+        {
+            using (Test_Project P = new Test_Project("Alpha"))
+            {
+                DNS_Main Main = (DNS_Main)FormatterServices.GetUninitializedObject(typeof(DNS_Main));
+                System.GC.SuppressFinalize(Main);
+                typeof(DNS_Main).GetField("labelTitle", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(Main, new Label());
+                Main.DNS_Project_Name = "Alpha";
+                Main.DNS_Db_File = P.File_Path;
+                Main.DNS_Db_Folder = P.Folder;
+                DNSSupport.Set_Path_Name(P.File_Path);
+                Timer Answer = new Timer { Interval = 100 };
+                Answer.Tick += delegate
+                {
+                    foreach (Form F in Application.OpenForms)
+                        if (F is DNSNewProject)
+                        {
+                            F.Controls.Find("textBoxName", false)[0].Text = "Beta";
+                            ((Button)F.Controls.Find("buttonOK", false)[0]).PerformClick();
+                            break;
+                        }
+                };
+                Answer.Start();
+                Assert.True(Main.Rename_Project());
+                Answer.Dispose();
+                Assert.Equal(Path.Combine(P.Folder, "Beta.dnsdb"), DNSSupport.Get_Last_File_Name());
             }
         }
 
