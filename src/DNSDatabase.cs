@@ -268,10 +268,12 @@ namespace VELVETO {
       }
 
       /// <summary>
-      /// The bounding rectangle of all locations in feet; empty at 0,0 for a project without any.
+      /// The bounding rectangle of all locations and drawings in feet; empty at 0,0 for a project
+      /// without any.
       /// </summary>
       public Rectangle Find_DNS_Area () {
-         DataTable Dt = Query ("SELECT MIN(XPos) AS X1, MIN(YPos) AS Y1, MAX(XPos) AS X2, MAX(YPos) AS Y2, COUNT(*) AS N FROM Locations");
+         DataTable Dt = Query ("SELECT MIN(X) AS X1, MIN(Y) AS Y1, MAX(X) AS X2, MAX(Y) AS Y2, COUNT(*) AS N FROM " +
+            "(SELECT XPos AS X, YPos AS Y FROM Locations UNION ALL SELECT X1, Y1 FROM Drawings UNION ALL SELECT X2, Y2 FROM Drawings)");
          DataRow R = Dt.Rows[0];
          if (DataBaseHelper.GetInt64 (R, "N") == 0) {
             return Rectangle.Empty;

@@ -864,6 +864,8 @@ namespace VELVETO
             foreach (string L in Locations.Keys)
                 if (Locations.TryGetValue(L, out LocX))
                     Location_List.Add(LocX);
+            // Deleted locations can leave the index past the end of the rebuilt list.
+            if (Find_Location_Index >= Location_List.Count) Find_Location_Index = 0;
 
             // Do we even have enough to cycle?
             if (Location_List.Count <= 2)

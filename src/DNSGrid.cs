@@ -162,18 +162,48 @@ namespace VELVETO {
          return new Rectangle (A.X, A.Y, B.X - A.X, B.Y - A.Y);
       }
       /// <summary>
-      /// The last drawn shape whose bounds, 3 pixels wider, hold the grid point, or 0.
+      /// The last drawn shape whose outline (an image: its box) lies within 3 pixels of the grid
+      /// point, or 0.
       /// </summary>
       public long Drawing_At (Point P) {
          long Id = 0;
          foreach (DataRow R in Drawings.Rows) {
             Rectangle B = Drawing_Bounds (R, true);
             B.Inflate (3, 3);
-            if (B.Contains (P)) {
+            if (B.Contains (P) && Near_Outline ((DNSSupport.Draw_Types) DataBaseHelper.GetInt32 (R, "Draw_Type"), Drawing_Bounds (R, false), P)) {
                Id = DataBaseHelper.GetInt64 (R, "Drawing_ID");
             }
          }
          return Id;
+      }
+      /// <summary>
+      /// For a point already inside the shape's box, 3 pixels wider: whether it is within 3
+      /// pixels of the line, of the rectangle's sides or of the ellipse's curve.
+      /// </summary>
+      private static bool Near_Outline (DNSSupport.Draw_Types Type, Rectangle R, Point P) {
+         Rectangle N = Rectangle.FromLTRB (Math.Min (R.Left, R.Right), Math.Min (R.Top, R.Bottom), Math.Max (R.Left, R.Right), Math.Max (R.Top, R.Bottom));
+         if (Type == DNSSupport.Draw_Types.Line) {
+            double Length = (double) R.Width * R.Width + (double) R.Height * R.Height;
+            double T = Length == 0 ? 0 : Math.Max (0, Math.Min (1, ((P.X - R.Left) * (double) R.Width + (P.Y - R.Top) * (double) R.Height) / Length));
+            double DX = P.X - (R.Left + T * R.Width), DY = P.Y - (R.Top + T * R.Height);
+            return DX * DX + DY * DY <= 9;
+         }
+         if (Type == DNSSupport.Draw_Types.Ellipse) {
+            return In_Ellipse (N, 3, P) && !In_Ellipse (N, -3, P);
+         }
+         if (Type == DNSSupport.Draw_Types.Rectangle) {
+            N.Inflate (-3, -3);
+            return !N.Contains (P);
+         }
+         return true;
+      }
+      private static bool In_Ellipse (Rectangle N, int Grow, Point P) {
+         double A = N.Width / 2.0 + Grow, B = N.Height / 2.0 + Grow;
+         if (A <= 0 || B <= 0) {
+            return false;
+         }
+         double DX = (P.X - (N.Left + N.Width / 2.0)) / A, DY = (P.Y - (N.Top + N.Height / 2.0)) / B;
+         return DX * DX + DY * DY <= 1;
       }
       #endregion
 

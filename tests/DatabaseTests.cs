@@ -146,6 +146,8 @@ namespace VELVETO.Tests
                 Assert.Equal(DataBaseHelper.GetInt64(Ins.Rows[0], "Data_ID"), DataBaseHelper.GetInt64(Outs.Rows[0], "Data_ID"));
 
                 Assert.Equal(new Rectangle(-40, -30, 340, 110), P.Db.Find_DNS_Area());
+                P.Db.Insert_Drawing(DNSSupport.Draw_Types.Line, new Rectangle(500, 200, -600, -300), Color.Black, 0);
+                Assert.Equal(new Rectangle(-100, -100, 600, 300), P.Db.Find_DNS_Area());
             }
         }
 

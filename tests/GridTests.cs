@@ -55,18 +55,22 @@ namespace VELVETO.Tests
         }
 
         [Fact]
-        public void Drawing_At_Finds_The_Last_Shape_Under_A_Point()
+        public void Drawing_At_Finds_The_Shape_Whose_Outline_Is_Under_A_Point()
         {
             using (Test_Project P = new Test_Project())
             {
                 DNSGrid G = New_Grid(P);
                 G.Zoom_Level = 1;
-                long Below = P.Db.Insert_Drawing(DNSSupport.Draw_Types.Rectangle, new Rectangle(-100, -100, 200, 200), Color.Black, 0);
-                long Above = P.Db.Insert_Drawing(DNSSupport.Draw_Types.Line, new Rectangle(40, 40, -40, -40), Color.Black, 0);
+                long Box = P.Db.Insert_Drawing(DNSSupport.Draw_Types.Rectangle, new Rectangle(-100, -100, 60, 60), Color.Black, 0);
+                long Ellipse = P.Db.Insert_Drawing(DNSSupport.Draw_Types.Ellipse, new Rectangle(10, 10, 80, 80), Color.Black, 0);
+                // Drawn last, and its box covers the ellipse without the line touching it.
+                long Line = P.Db.Insert_Drawing(DNSSupport.Draw_Types.Line, new Rectangle(0, 200, 200, -200), Color.Black, 0);
                 G.Build_Background();
-                Assert.Equal(Above, G.Drawing_At(new Point(210, 160)));
-                Assert.Equal(Below, G.Drawing_At(new Point(170, 120)));
-                Assert.Equal(0, G.Drawing_At(new Point(300, 150)));
+                Assert.Equal(Ellipse, G.Drawing_At(G.World_To_Grid(50, 10)));
+                Assert.Equal(0, G.Drawing_At(G.World_To_Grid(50, 50)));
+                Assert.Equal(Line, G.Drawing_At(G.World_To_Grid(100, 100)));
+                Assert.Equal(Box, G.Drawing_At(G.World_To_Grid(-100, -70)));
+                Assert.Equal(0, G.Drawing_At(G.World_To_Grid(-70, -70)));
             }
         }
 
@@ -94,13 +98,7 @@ namespace VELVETO.Tests
             using (Test_Project P = new Test_Project())
             using (Form F = new Form())
             {
-                DNSGraphic Page = new DNSGraphic();
-                Page.Dock = DockStyle.Fill;
-                F.Size = new Size(900, 600);
-                F.Controls.Add(Page);
-                F.Show();
-                Page.Db = P.Db;
-                Page.Initialize_Page(DNSSupport.Designer_Phase.Draw);
+                DNSGraphic Page = Open_Page(F, P, DNSSupport.Designer_Phase.Draw);
                 DNSGrid G = (DNSGrid)Page.Controls["dnsGridLocations"];
                 Control Trash = Page.Controls["pictureBoxTrash"];
                 DNSLocation A = G.Add_Location(new Point(50, 50));
@@ -122,6 +120,42 @@ namespace VELVETO.Tests
                 Assert.True(A.IsDisposed);
                 Assert.Equal(2, Page.Location_List.Count);
             }
+        }
+
+        [Fact]
+        public void Locate_Goes_On_Cycling_After_The_Located_Locations_Are_Deleted()
+        {
+            using (Test_Project P = new Test_Project())
+            using (Form F = new Form())
+            {
+                DNSGraphic Page = Open_Page(F, P, DNSSupport.Designer_Phase.Graphic);
+                DNSGrid G = (DNSGrid)Page.Controls["dnsGridLocations"];
+                Control Trash = Page.Controls["pictureBoxTrash"];
+                for (int i = 0; i < 5; i++)
+                    G.Add_Location(new Point(50 + 40 * i, 50));
+                Button Forward = (Button)Page.Controls["buttonForward"];
+                // The manager box is the first of the six.
+                for (int i = 0; i < 5; i++)
+                    Forward.PerformClick();
+                G.Drop_Location(Page.Location_List[5], Trash.PointToScreen(new Point(10, 10)));
+                G.Drop_Location(Page.Location_List[4], Trash.PointToScreen(new Point(10, 10)));
+                Assert.Equal(4, Page.Location_List.Count);
+                Forward.PerformClick();
+                ((Button)Page.Controls["buttonBack"]).PerformClick();
+                Page.Initialize_Page(DNSSupport.Designer_Phase.Draw);
+            }
+        }
+
+        private static DNSGraphic Open_Page(Form F, Test_Project P, DNSSupport.Designer_Phase Phase)
+        {
+            DNSGraphic Page = new DNSGraphic();
+            Page.Dock = DockStyle.Fill;
+            F.Size = new Size(900, 600);
+            F.Controls.Add(Page);
+            F.Show();
+            Page.Db = P.Db;
+            Page.Initialize_Page(Phase);
+            return Page;
         }
     }
 }
