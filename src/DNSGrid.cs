@@ -170,7 +170,7 @@ namespace VELVETO {
          foreach (DataRow R in Drawings.Rows) {
             Rectangle B = Drawing_Bounds (R, true);
             B.Inflate (3, 3);
-            if (B.Contains (P) && Near_Outline ((DNSSupport.Draw_Types) DataBaseHelper.GetInt32 (R, "Draw_Type"), Drawing_Bounds (R, false), P)) {
+            if (B.Contains (P) && Near_Outline (R, P)) {
                Id = DataBaseHelper.GetInt64 (R, "Drawing_ID");
             }
          }
@@ -180,8 +180,9 @@ namespace VELVETO {
       /// For a point already inside the shape's box, 3 pixels wider: whether it is within 3
       /// pixels of the line, of the rectangle's sides or of the ellipse's curve.
       /// </summary>
-      private static bool Near_Outline (DNSSupport.Draw_Types Type, Rectangle R, Point P) {
-         Rectangle N = Rectangle.FromLTRB (Math.Min (R.Left, R.Right), Math.Min (R.Top, R.Bottom), Math.Max (R.Left, R.Right), Math.Max (R.Top, R.Bottom));
+      private bool Near_Outline (DataRow Row, Point P) {
+         DNSSupport.Draw_Types Type = (DNSSupport.Draw_Types) DataBaseHelper.GetInt32 (Row, "Draw_Type");
+         Rectangle R = Drawing_Bounds (Row, false), N = Drawing_Bounds (Row, true);
          if (Type == DNSSupport.Draw_Types.Line) {
             double Length = (double) R.Width * R.Width + (double) R.Height * R.Height;
             double T = Length == 0 ? 0 : Math.Max (0, Math.Min (1, ((P.X - R.Left) * (double) R.Width + (P.Y - R.Top) * (double) R.Height) / Length));
