@@ -457,6 +457,8 @@ namespace VELVETO
         Zoom_Level = NewZoom;
       }
       
+      // Saved as the extents button saves it, so a resize, which runs Build_Map, keeps this zoom.
+      DNSSupport.Set_Zoom_Level(Zoom_Level);
       Zoom_Window_Changed();
     }
 

@@ -108,9 +108,9 @@ namespace VELVETO
                 if (ValueFront.Length < 13)
                 {
                     ValueFront = ValueFront.PadLeft(13);
-                    // The increment at the end of the tick runs after this reset, so the next
-                    // window starts at offset 1.
-                    ScrollCnt = 0;
+                    // The increment at the end of the tick brings this back to 0, so the next
+                    // window starts at the name's first character.
+                    ScrollCnt = -1;
                 }
             }
             else

@@ -708,7 +708,8 @@ namespace VELVETO
         /// </summary>
         private void Hide_Drawing_Prompt()
         {
-            // Hiding keeps the prompt object; the matching Show_ method always creates a new one.
+            // Hiding keeps the prompt object; the matching Show_ method disposes it and creates a new
+            // one.
             if (Prompt_Drawing != null)
                 if (!Prompt_Drawing.IsDisposed)
                     Prompt_Drawing.Hide();
@@ -718,6 +719,8 @@ namespace VELVETO
         /// </summary>
         private void Show_Drawing_Prompt()
         {
+            if (Prompt_Drawing != null)
+                Prompt_Drawing.Dispose();
             Prompt_Drawing = new DNSPromptDraw();
             Prompt_Drawing.GraphicForm = this;
             Prompt_Drawing.Visible = true;
@@ -736,6 +739,8 @@ namespace VELVETO
         /// </summary>
         private void Show_Locaton_Prompt()
         {
+            if (Prompt_Locations != null)
+                Prompt_Locations.Dispose();
             Prompt_Locations = new DNSPromptGraphic();
             Prompt_Locations.GraphicForm = this;
             Prompt_Locations.Visible = true;
@@ -754,6 +759,8 @@ namespace VELVETO
         /// </summary>
         private void Show_View_Prompt()
         {
+            if (Prompt_View != null)
+                Prompt_View.Dispose();
             Prompt_View = new DNSPromptView();
             Prompt_View.GraphicForm = this;
             Prompt_View.Visible = true;
@@ -772,6 +779,8 @@ namespace VELVETO
         /// </summary>
         private void Show_Connect_Prompt()
         {
+            if (Prompt_Connect != null)
+                Prompt_Connect.Dispose();
             Prompt_Connect = new DNSPromptConnect();
             Prompt_Connect.GraphicForm = this;
             Prompt_Connect.Visible = true;

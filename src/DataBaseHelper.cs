@@ -224,8 +224,8 @@ namespace VELVETO
 		{
 			Object Value;
 			
-            // A new default font is made on every call, even when the field holds a value. The
-            // caller owns the returned Font and should dispose it.
+            // A new default font is made on every call, and disposed when the field holds a value.
+            // The caller owns the returned Font and should dispose it.
             System.Drawing.Font Default_Fnt = new System.Drawing.Font("Arial", (float)9.25, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, (byte)0);
 
             System.Drawing.Font FntValue = Default_Fnt;
@@ -233,6 +233,7 @@ namespace VELVETO
 			Value = drRow[strName];
 			if(!Convert.IsDBNull(Value))
             {
+                Default_Fnt.Dispose();
                 FntValue = Convert_Font(Convert.ToString(Value));
 			}
 			return FntValue;
