@@ -149,7 +149,7 @@ namespace VELVETO {
             }
             P.Value.Last_Update = DateTime.Now;
          }
-         // Runs on the serial thread; a box that is closed or not shown yet has no handle.
+         // A box that is closed or not shown yet has no handle.
          if (Box != null && Box.IsHandleCreated) {
             Box.BeginInvoke (new MethodInvoker (delegate { Box.Show_Module (this); }));
          }

@@ -408,9 +408,9 @@ namespace VELVETO
             }
         }
         /// <summary>
-        /// Data received from the serial port, on its own thread (or from the main form's timer,
-        /// with e null). Each Wait_* phase consumes the waiting lines and moves on only when the
-        /// expected reply arrives; otherwise the tick timeout takes over.
+        /// Data received from the serial port, handed over on the main form's thread (e is null
+        /// when its timer calls it). Each Wait_* phase consumes the waiting lines and moves on only
+        /// when the expected reply arrives; otherwise the tick timeout takes over.
         /// </summary>
         public void DataReceived(object sender, System.IO.Ports.SerialDataReceivedEventArgs e)
         {

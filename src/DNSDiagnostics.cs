@@ -80,7 +80,7 @@ namespace VELVETO
         private List<int> Module_Units = new List<int>();
 
         /// <summary>
-        /// Set by DataReceived, which may run on the serial thread, and shown by Communications_Tick.
+        /// Set by DataReceived and shown by Communications_Tick.
         /// </summary>
         private bool Mode_Done = true;
         private int Progress;

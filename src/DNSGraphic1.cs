@@ -289,9 +289,9 @@ namespace VELVETO
         /// <param name="e"></param>
         public void DataReceived(object sender, System.IO.Ports.SerialDataReceivedEventArgs e)
         {
-            // SerialPort raises this on its own thread, while Communications_Tick drives the same
-            // phase fields. Each Wait_* case consumes waiting input and moves on only when the
-            // expected line arrives; otherwise the tick timeout takes over.
+            // The main form calls this on its own thread, between the ticks of Communications_Tick,
+            // which drives the same phase fields. Each Wait_* case consumes waiting input and moves
+            // on only when the expected line arrives; otherwise the tick timeout takes over.
             switch (Communications_Phase)
             {
                 case DNSSupport.Phase.Wait_Response:

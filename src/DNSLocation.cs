@@ -427,8 +427,8 @@ namespace VELVETO {
       /// <summary>
       /// Rebuilds DNMs from the module map rows for this Id. Rows with Device_Address 0 are
       /// skipped, and so are model numbers not listed below. A repeated address makes
-      /// Dictionary.Add throw. The catch only logs it, so modules read before that row stay and the
-      /// remaining rows are not read.
+      /// Dictionary.Add throw. The catch shows the error, so modules read before that row stay and
+      /// the remaining rows are not read.
       /// </summary>
       public void Build_DNM (DNSDatabase DNMDb) {
          long Mod_Num;
@@ -481,7 +481,7 @@ namespace VELVETO {
                }
             }
          } catch (Exception e) {
-            Console.WriteLine ("Build_DNM: " + e.Message);
+            MessageBox.Show ("Build_DNM: " + e.Message, Location_Name, MessageBoxButtons.OK, MessageBoxIcon.Error);
          }
       }
 

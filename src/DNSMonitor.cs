@@ -17,8 +17,8 @@ namespace VELVETO
         }
 
         /// <summary>
-        /// Received lines come from the serial port's thread, so they are passed to the window's
-        /// own thread. The line ends of a command are dropped.
+        /// A line from another thread is passed to the window's own thread. The line ends of a
+        /// command are dropped.
         /// </summary>
         public void Set_Message(string Msg)
         {

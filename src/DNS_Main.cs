@@ -918,10 +918,16 @@ namespace VELVETO
         /// Communications_Page is synced to the current Working_Page before routing, so received
         /// data goes to the page now in front. When the working page is Start or one of the drawing
         /// phases, the switch leaves it alone and the last communications page keeps receiving.
-        /// Data is dropped while Communications_Page is still Start.
+        /// Data is dropped while Communications_Page is still Start. SerialPort raises this on its
+        /// own thread, so it is handed over to the form's thread, where the timer ticks the pages.
         /// </summary>
         private void serialPortDNM_DataReceived(object sender, SerialDataReceivedEventArgs e)
         {
+            if (InvokeRequired)
+            {
+                BeginInvoke(new SerialDataReceivedEventHandler(serialPortDNM_DataReceived), sender, e);
+                return;
+            }
             Switch_Communications_Mode();
 
             try
