@@ -151,7 +151,7 @@ namespace VELVETO {
          }
          // A box that is closed or not shown yet has no handle.
          if (Box != null && Box.IsHandleCreated) {
-            Box.BeginInvoke (new MethodInvoker (delegate { Box.Show_Module (this); }));
+            Box.Show_Module (this);
          }
       }
    }

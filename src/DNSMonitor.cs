@@ -17,16 +17,10 @@ namespace VELVETO
         }
 
         /// <summary>
-        /// A line from another thread is passed to the window's own thread. The line ends of a
-        /// command are dropped.
+        /// The line ends of a command are dropped.
         /// </summary>
         public void Set_Message(string Msg)
         {
-            if (InvokeRequired)
-            {
-                BeginInvoke(new Action<string>(Set_Message), Msg);
-                return;
-            }
             textBoxMessages.AppendText(Msg.TrimEnd('\r', '\n') + Environment.NewLine);
         }
 
