@@ -203,7 +203,7 @@ namespace VELVETO
           UnitCell = dataGridWireList[0, i];
           GridCell = dataGridWireList[1, i];
           Unit = UnitCell.Value.ToString();
-          if (Unit != "Not in Grid")
+          if (Unit != DNS_Main.Not_In_Grid)
           {
             Convert.ToInt32(Unit);
             Loc = GridCell.Value.ToString();

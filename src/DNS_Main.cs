@@ -49,9 +49,9 @@ namespace VELVETO
 
         public const string Title = "Data Net System";
 
-        public const string Title1 = "DNS";
+        public const string Short_Title = "DNS";
 
-        public const string Title2 = " - Current Project:  ";
+        public const string Title_Current_Project = " - Current Project:  ";
 
         public const string Not_In_Grid = "Not in Grid";
 
@@ -134,7 +134,7 @@ namespace VELVETO
         {
             if (DNS_Project_Name.Length>0)
             {
-                labelTitle.Text = DNS_Main.Title + DNS_Main.Title2 + DNS_Project_Name;
+                labelTitle.Text = DNS_Main.Title + DNS_Main.Title_Current_Project + DNS_Project_Name;
             }
             else
             {
@@ -388,7 +388,7 @@ namespace VELVETO
         private void Check_Inputs_Without_Outputs()
         {
             bool Found;
-            Int64 Input_UID, Output_UID, Dest, Origin;
+            Int64 Input_UID, Output_UID, Input_Location_ID, Origin;
             DataTable DT_Ins = new DataTable();
             DataTable DT_Outs = new DataTable();
             
@@ -400,7 +400,7 @@ namespace VELVETO
                 
                 foreach (DataRow DR_In in DT_Ins.Rows)
                 {
-                    Dest = DataBaseHelper.GetInt64(DR_In, "Location_ID");
+                    Input_Location_ID = DataBaseHelper.GetInt64(DR_In, "Location_ID");
                     
                     Input_UID = DataBaseHelper.GetInt64(DR_In, "Data_ID");
                     
@@ -410,7 +410,7 @@ namespace VELVETO
                     {
                         Origin = DataBaseHelper.GetInt64(DR_Out, "Origin_ID");
                         Output_UID = DataBaseHelper.GetInt64(DR_Out, "Data_ID");
-                        if((Dest == Origin)&&(Input_UID==Output_UID))
+                        if((Input_Location_ID == Origin)&&(Input_UID==Output_UID))
                         {
                             Found = true;
                             break;
@@ -442,7 +442,7 @@ namespace VELVETO
             bool Is_LR, Other_Is_LR;
             Point Pnt, Other_Pnt;
             bool IsMgr, IsOtherMgr;
-            bool Out_Found;
+            bool In_Range_Found;
             bool out_of_range = false;
 
             DataTable DT = new DataTable();
@@ -462,7 +462,7 @@ namespace VELVETO
                         Pnt = new Point(X, Y);
                         if (!IsMgr)
                         {
-                            Out_Found = false;
+                            In_Range_Found = false;
                             foreach (DataRow DROther in DT.Rows)
                             {
                                 Other_Loc_ID = DataBaseHelper.GetInt64(DROther, "Location_ID");
@@ -478,22 +478,22 @@ namespace VELVETO
                                     // long-range one is tested with the long-range limit.
                                     if ((Is_LR) || (Other_Is_LR))
                                     {
-                                        Out_Found = DNSSupport.Locations_In_Range(Pnt, Other_Pnt, true);
+                                        In_Range_Found = DNSSupport.Locations_In_Range(Pnt, Other_Pnt, true);
                                     }
                                     else
                                     {
-                                        Out_Found = DNSSupport.Locations_In_Range(Pnt, Other_Pnt, false);
+                                        In_Range_Found = DNSSupport.Locations_In_Range(Pnt, Other_Pnt, false);
                                     }
-                                    if (Out_Found)
+                                    if (In_Range_Found)
                                     {
                                         break;
                                     }
                                 }
                             }
-                            // Out_Found holds the result of the last pair tested. So it stays
+                            // In_Range_Found holds the result of the last pair tested. So it stays
                             // false when the location had no other non-manager to compare with,
                             // and that also counts as out of range.
-                            if(!Out_Found)
+                            if(!In_Range_Found)
                             {
                                 out_of_range = true;
                                 break;

@@ -170,15 +170,15 @@ namespace VELVETO
 				// 0xFF102030 gives A=255, R=16, G=32, B=48. A stored value below 2^24 has alpha 0,
 				// so the colour is fully transparent.
 				long l = Convert.ToInt64(Value);
-				int bB,G,R;
+				int A,G,R;
 				int B = (int)(l & 0xff);
 				long i = l >> 8;
 				G = (int)(i & 0xff);
 				i = i >> 8;
 				R = (int)(i & 0xff);
 				i = i >> 8;
-				bB = (int)(i & 0xff);
-				retColor = System.Drawing.Color.FromArgb(bB,R,G,B);
+				A = (int)(i & 0xff);
+				retColor = System.Drawing.Color.FromArgb(A,R,G,B);
 			}
 			return retColor;
 		}
