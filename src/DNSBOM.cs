@@ -43,15 +43,13 @@ namespace VELVETO
         {
             bool fIsModule;
             bool fHasOutputs;
-            bool fIsLocked;
+            bool fIsLowPowered;
             bool fHasInputs;
             bool fIsManager;
-            DataRow drMap;
             long lngLocationID, lngMapID;
-            int Quantity, Index;
+            int Index;
             DataTable dtLocations = new DataTable();
             DataTable dtMaps = new DataTable();
-            DataGridViewRow dgvrModuleRow = new DataGridViewRow();
             string[] strRow = new string[4];
             try
             {
@@ -72,7 +70,7 @@ namespace VELVETO
                 foreach (DataRow drWork in dtLocations.Rows)
                     {
                     fIsManager = DataBaseHelper.GetBoolean(drWork, "IsManager");
-                    fIsLocked = DataBaseHelper.GetBoolean(drWork, "IsLowPowered");
+                    fIsLowPowered = DataBaseHelper.GetBoolean(drWork, "IsLowPowered");
                     fIsModule = DataBaseHelper.GetBoolean(drWork, "IsLongRange");
                     fHasInputs = DataBaseHelper.GetBoolean(drWork, "IsInput");
                     fHasOutputs = DataBaseHelper.GetBoolean(drWork, "IsOutput");
@@ -86,16 +84,15 @@ namespace VELVETO
                         }
                     // Low-powered locations count only their Encryption Plus maps; continue skips
                     // their ordinary 2A4D, display and gateway maps.
-                    if (fIsLocked)
+                    if (fIsLowPowered)
                         {
                         // The table is reused for every load, so it is emptied first; rows left
                         // from an earlier location or module type would otherwise be counted
                         // again.
                         dtMaps.Clear();
                         Db.Load_DNM_Map(ref dtMaps, lngLocationID, DNM_2A4D_EP.Module_Number);
-                        foreach (object objWork in dtMaps.Rows)
+                        foreach (DataRow drMap in dtMaps.Rows)
                             {
-                            drMap = (DataRow)objWork;
                             lngMapID = DataBaseHelper.GetInt64(drMap, "DNMMap_ID");
                             // A map needs a module only if it has at least one input or output;
                             // empty maps add nothing.
@@ -111,9 +108,8 @@ namespace VELVETO
                         // First the 2A and 4D
                         dtMaps.Clear();
                         Db.Load_DNM_Map(ref dtMaps, lngLocationID, DNM_2A4D.Module_Number);
-                        foreach (object objWork in dtMaps.Rows)
+                        foreach (DataRow drMap in dtMaps.Rows)
                             {
-                            drMap = (DataRow)objWork;
                             lngMapID = DataBaseHelper.GetInt64(drMap, "DNMMap_ID");
                             if (Db.DNM_Map_Has_Inputs(lngMapID) || Db.DNM_Map_Has_Outputs(lngMapID))
                                 {
@@ -124,9 +120,8 @@ namespace VELVETO
                         // Next the Displays
                         dtMaps.Clear();
                         Db.Load_DNM_Map(ref dtMaps, lngLocationID, DNM_Display.Module_Number);
-                        foreach (object objWork in dtMaps.Rows)
+                        foreach (DataRow drMap in dtMaps.Rows)
                             {
-                            drMap = (DataRow)objWork;
                             lngMapID = DataBaseHelper.GetInt64(drMap, "DNMMap_ID");
                             // Displays count only when the map has outputs; inputs alone do not
                             // need one.
@@ -139,9 +134,8 @@ namespace VELVETO
                         // Finally the Gateways
                         dtMaps.Clear();
                         Db.Load_DNM_Map(ref dtMaps, lngLocationID, DNM_GateWay.Module_Number);
-                        foreach (object objWork in dtMaps.Rows)
+                        foreach (DataRow drMap in dtMaps.Rows)
                             {
-                            drMap = (DataRow)objWork;
                             lngMapID = DataBaseHelper.GetInt64(drMap, "DNMMap_ID");
                             if (Db.DNM_Map_Has_Inputs(lngMapID) || Db.DNM_Map_Has_Outputs(lngMapID))
                                 {
@@ -167,9 +161,8 @@ namespace VELVETO
                 // 2A4D
                 if (Module_Count[1] > 0)
                     {
-                    Quantity = Module_Count[1];
                     strRow[0] = Index.ToString();
-                    strRow[1] = Quantity.ToString();
+                    strRow[1] = Module_Count[1].ToString();
                     strRow[2] = DNM_2A4D.Model_Number_String;
                     strRow[3] = DNM_2A4D.Description;
                     dataGridBOM.Rows.Add(strRow);
@@ -179,9 +172,8 @@ namespace VELVETO
                 // 2A4D Encryption Plus
                 if (Module_Count[2] > 0)
                     {
-                    Quantity = Module_Count[2];
                     strRow[0] = Index.ToString();
-                    strRow[1] = Quantity.ToString();
+                    strRow[1] = Module_Count[2].ToString();
                     strRow[2] = DNM_2A4D_EP.Model_Number_String;
                     strRow[3] = DNM_2A4D_EP.Description;
                     dataGridBOM.Rows.Add(strRow);
@@ -191,9 +183,8 @@ namespace VELVETO
                 // Displays
                 if (Module_Count[3] > 0)
                     {
-                    Quantity = Module_Count[3];
                     strRow[0] = Index.ToString();
-                    strRow[1] = Quantity.ToString();
+                    strRow[1] = Module_Count[3].ToString();
                     strRow[2] = DNM_Display.Model_Number_String;
                     strRow[3] = DNM_Display.Description;
                     dataGridBOM.Rows.Add(strRow);
@@ -203,9 +194,8 @@ namespace VELVETO
                 // Gateways
                 if (Module_Count[4] > 0)
                     {
-                    Quantity = Module_Count[4];
                     strRow[0] = Index.ToString();
-                    strRow[1] = Quantity.ToString();
+                    strRow[1] = Module_Count[4].ToString();
                     strRow[2] = DNM_GateWay.Model_Number_String;
                     strRow[3] = DNM_GateWay.Description;
                     dataGridBOM.Rows.Add(strRow);
@@ -215,9 +205,8 @@ namespace VELVETO
                 // Nodes
                  if (Module_Count[5] > 0)
                 {
-                    Quantity = Module_Count[5];
                     strRow[0] = Index.ToString();
-                    strRow[1] = Quantity.ToString();
+                    strRow[1] = Module_Count[5].ToString();
                     strRow[2] = DNM_Node.Model_Number_String;
                     strRow[3] = DNM_Node.Description;
                     dataGridBOM.Rows.Add(strRow);
@@ -228,7 +217,7 @@ namespace VELVETO
             {
                 // Any failure while loading or counting ends the report here; rows already added
                 // stay in the grid.
-                MessageBox.Show("Creating BOM and Wiring List: "  + exc.Message, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show("Creating BOM and Wiring List: "  + exc.Message, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
@@ -341,7 +330,7 @@ namespace VELVETO
             DataGridViewCellStyle style4 = new DataGridViewCellStyle();
             DataGridViewCellStyle style5 = new DataGridViewCellStyle();
             DataGridViewCellStyle style6 = new DataGridViewCellStyle();
-            ComponentResourceManager manager = new ComponentResourceManager(typeof(DNSBOM));
+            ComponentResourceManager resources = new ComponentResourceManager(typeof(DNSBOM));
             this.buttonPreview = new Button();
             this.buttonPrint = new Button();
             this.dataGridBOM = new DataGridView();
@@ -467,7 +456,7 @@ namespace VELVETO
             this.printPreviewDialogBOM.AutoScrollMinSize = new Size(0, 0);
             this.printPreviewDialogBOM.ClientSize = new Size(400, 300);
             this.printPreviewDialogBOM.Enabled = true;
-            this.printPreviewDialogBOM.Icon = (Icon)manager.GetObject("printPreviewDialogBOM.Icon");
+            this.printPreviewDialogBOM.Icon = (Icon)resources.GetObject("printPreviewDialogBOM.Icon");
             this.printPreviewDialogBOM.Name = "printPreviewDialogBOM";
             this.printPreviewDialogBOM.UseAntiAlias = true;
             this.printPreviewDialogBOM.Visible = false;
@@ -511,8 +500,6 @@ namespace VELVETO
             base.ResumeLayout(false);
         }
 
-
-        // Fields
         private int[] Module_Count = new int[6];
     }
 }

@@ -52,7 +52,7 @@ namespace VELVETO
 
         private void InitializeComponent()
         {
-            ComponentResourceManager manager = new ComponentResourceManager(typeof(DNSBOM_Dialog));
+            ComponentResourceManager resources = new ComponentResourceManager(typeof(DNSBOM_Dialog));
             this.dnsbom1 = new DNSBOM();
             base.SuspendLayout();
             this.dnsbom1.BackColor = Color.FromArgb(0xeb, 0xeb, 0xd6);
@@ -71,7 +71,7 @@ namespace VELVETO
             base.Controls.Add(this.dnsbom1);
             this.Font = new Font("Arial", 12f, FontStyle.Regular, GraphicsUnit.Point, 0);
             this.ForeColor = Color.FromArgb(0, 0x33, 0x66);
-            this.Icon = (Icon)manager.GetObject("$this.Icon");
+            this.Icon = (Icon)resources.GetObject("$this.Icon");
             this.Margin = new Padding(4);
             base.Name = "DNSBOM_Dialog";
             base.StartPosition = FormStartPosition.CenterParent;
