@@ -58,7 +58,7 @@ namespace VELVETO
     private PictureBox pictureBoxDown;
     private PictureBox pictureBoxLeft;
     private Button buttonShowGridlines;
-    private CheckBox checkBoxNoBackground;
+    private CheckBox checkBoxPrintBackground;
     #endregion
 
   #region Constructors and Destructors
@@ -162,7 +162,7 @@ namespace VELVETO
       DataGridViewCell GridCell;
       DataGridViewCell UnitCell;
       List<String> Unique_Locations = new List<String>();
-      DataTable U = new DataTable();
+      DataTable Locations_Table = new DataTable();
       
       // Resize events call this before a database is assigned, so it does nothing until
       // Build_Map(CurDb) has run.
@@ -190,7 +190,7 @@ namespace VELVETO
       try
       {
         Unique_Locations.Clear();
-        Db.Load_Locations(ref U);
+        Db.Load_Locations(ref Locations_Table);
         // Get a list of unique locations
         for (int i = 0; i < dataGridWireList.Rows.Count; i++)
         {
@@ -442,19 +442,15 @@ namespace VELVETO
     /// </summary>
     private void Zoom_Page(Boolean IncreaseZoom)
     {
-      Int32 NewZoom;
-
       // Get new value
       if (IncreaseZoom && Zoom_Level < DNSSupport.Scaling_Values.Length)
       {
-        NewZoom = Zoom_Level + 1;
-        Zoom_Level = NewZoom;
+        Zoom_Level++;
       }
       
       if (IncreaseZoom == false && Zoom_Level > 0)
       {
-        NewZoom = Zoom_Level - 1;
-        Zoom_Level = NewZoom;
+        Zoom_Level--;
       }
       
       // Saved as the extents button saves it, so a resize, which runs Build_Map, keeps this zoom.
@@ -542,8 +538,6 @@ namespace VELVETO
       Int64 Model;
       Int32 Unit;
       Int32 Max_Unit;
-      Int64 XPos;
-      Int64 YPos;
       DataTable DNM_Table = new DataTable();
       String Filter;
       // The nine slots follow the grid's column order: number, location, unit, function, model #,
@@ -578,14 +572,12 @@ namespace VELVETO
                 {
                   Max_Unit = Unit;
                 }
-                XPos = Loc.Loc_X;
-                YPos = Loc.Loc_Y;
                 Row_Data[0] = i.ToString();
                 Row_Data[1] = Loc.Location_Name;
                 Row_Data[2] = Unit.ToString();
                 
-                Row_Data[5] = XPos.ToString();
-                Row_Data[6] = YPos.ToString();
+                Row_Data[5] = Loc.Loc_X.ToString();
+                Row_Data[6] = Loc.Loc_Y.ToString();
                 // Row_Data is reused for every row. Columns 3 and 4 keep the previous module's
                 // text until a model below matches. Column 8 is reset to "I" here because the
                 // 2A4D_EP branch overwrites it with "B".
@@ -625,15 +617,13 @@ namespace VELVETO
                 // node gets unit 4, and a later location whose units stop at 2 gives its node unit
                 // 5.
                 Max_Unit++;
-                XPos = Loc.Loc_X;
-                YPos = Loc.Loc_Y;
                 Row_Data[0] = i.ToString();
                 Row_Data[1] = Loc.Location_Name;
                 Row_Data[2] = Max_Unit.ToString();
                 Row_Data[3] = DNM_Node.ShortDescription;
                 Row_Data[4] = DNM_Node.Model_Number_String;
-                Row_Data[5] = XPos.ToString();
-                Row_Data[6] = YPos.ToString();
+                Row_Data[5] = Loc.Loc_X.ToString();
+                Row_Data[6] = Loc.Loc_Y.ToString();
                 Row_Data[7] = "L";
                 Row_Data[8] = "I";
                 dataGridWireList.Rows.Add(Row_Data);
@@ -643,15 +633,13 @@ namespace VELVETO
               if(Loc.Is_Node)
               {
                 // Just add the node. no Unit number
-                XPos = Loc.Loc_X;
-                YPos = Loc.Loc_Y;
                 Row_Data[0] = i.ToString();
                 Row_Data[1] = Loc.Location_Name;
                 Row_Data[2] = "";
                 Row_Data[3] = DNM_Node.ShortDescription;
                 Row_Data[4] = DNM_Node.Model_Number_String;
-                Row_Data[5] = XPos.ToString();
-                Row_Data[6] = YPos.ToString();
+                Row_Data[5] = Loc.Loc_X.ToString();
+                Row_Data[6] = Loc.Loc_Y.ToString();
                 Row_Data[7] = Loc.Is_Long_Range ? "L" : "S";
                 Row_Data[8] = "X";
                 dataGridWireList.Rows.Add(Row_Data);
@@ -722,20 +710,20 @@ namespace VELVETO
 
       // Gridlines default to on ("1") when no value is stored, unlike ranges, which default to
       // off.
-      String Show_Gridlines = (String)Application.UserAppDataRegistry.GetValue("ShowGridlines", "1");
+      String Setting = (String)Application.UserAppDataRegistry.GetValue("ShowGridlines", "1");
 
-      dnsGridLocations.Show_Gridlines = Show_Gridlines.Length == 0 ? false : true;
+      dnsGridLocations.Show_Gridlines = Setting.Length == 0 ? false : true;
       Set_Grid_Button(dnsGridLocations.Show_Gridlines);
-      Show_Gridlines = (String)Application.UserAppDataRegistry.GetValue("PrintBackground", "1");
-      if (Show_Gridlines.Length != 0)
+      Setting = (String)Application.UserAppDataRegistry.GetValue("PrintBackground", "1");
+      if (Setting.Length != 0)
       {
         // Changing Checked here raises CheckedChanged, which writes the same value back to the
         // registry.
-        checkBoxNoBackground.Checked = true;
+        checkBoxPrintBackground.Checked = true;
       }
       else
       {
-        checkBoxNoBackground.Checked = false;
+        checkBoxPrintBackground.Checked = false;
       }
 
     }
@@ -788,8 +776,8 @@ namespace VELVETO
       // Update the y position value
       CurrentValue = dnsGridLocations.Zoom_Location.Y - 50;
       // The step is 50 in Zoom_Location units, but the limit is checked after scaling by the zoom
-      // value. With a zoom value of 100, X = 2600 would become 2650, and 2650 * 100 = 265000 is
-      // not below 264000, so the window stays put. The map is redrawn either way.
+      // value. With a zoom value of 100, Y = -2600 would become -2650, and -2650 * 100 = -265000 is
+      // not above -264000, so the window stays put. The map is redrawn either way.
       if ((CurrentValue * Zoom_Value) > -264000)
       {
         // This writes the grid's own Zoom_Location directly. This control's ZoomLocation field is
@@ -910,10 +898,10 @@ namespace VELVETO
   /// </summary>
   /// <param name="sender"></param>
   /// <param name="e"></param>
-  private void checkBoxNoBackground_CheckedChanged(object sender, EventArgs e)
+  private void checkBoxPrintBackground_CheckedChanged(object sender, EventArgs e)
   {
     // Checked stores "1" and unchecked stores "", matching the non-empty test in Load.
-    if (checkBoxNoBackground.Checked == true)
+    if (checkBoxPrintBackground.Checked == true)
     {
       Application.UserAppDataRegistry.SetValue("PrintBackground", "1");
     }
@@ -991,7 +979,7 @@ namespace VELVETO
       this.pictureBoxDown = new PictureBox();
       this.pictureBoxLeft = new PictureBox();
       this.buttonShowGridlines = new Button();
-      this.checkBoxNoBackground = new CheckBox();
+      this.checkBoxPrintBackground = new CheckBox();
       this.dnsGridLocations = new DNSGrid();
       ((ISupportInitialize)(this.dataGridWireList)).BeginInit();
       ((ISupportInitialize)(this.pictureBoxUp)).BeginInit();
@@ -1294,18 +1282,18 @@ namespace VELVETO
       this.buttonShowGridlines.UseVisualStyleBackColor = false;
       this.buttonShowGridlines.Click += new EventHandler(this.buttonShowGridlines_Click);
       // 
-      // checkBoxNoBackground
+      // checkBoxPrintBackground
       // 
-      this.checkBoxNoBackground.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
-      this.checkBoxNoBackground.AutoSize = true;
-      this.checkBoxNoBackground.Font = new Font("Arial", 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
-      this.checkBoxNoBackground.Location = new Point(234, 457);
-      this.checkBoxNoBackground.Name = "checkBoxNoBackground";
-      this.checkBoxNoBackground.Size = new Size(106, 36);
-      this.checkBoxNoBackground.TabIndex = 127;
-      this.checkBoxNoBackground.Text = "Print\r\nBackground";
-      this.checkBoxNoBackground.UseVisualStyleBackColor = true;
-      this.checkBoxNoBackground.CheckedChanged += new EventHandler(this.checkBoxNoBackground_CheckedChanged);
+      this.checkBoxPrintBackground.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
+      this.checkBoxPrintBackground.AutoSize = true;
+      this.checkBoxPrintBackground.Font = new Font("Arial", 8.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+      this.checkBoxPrintBackground.Location = new Point(234, 457);
+      this.checkBoxPrintBackground.Name = "checkBoxPrintBackground";
+      this.checkBoxPrintBackground.Size = new Size(106, 36);
+      this.checkBoxPrintBackground.TabIndex = 127;
+      this.checkBoxPrintBackground.Text = "Print\r\nBackground";
+      this.checkBoxPrintBackground.UseVisualStyleBackColor = true;
+      this.checkBoxPrintBackground.CheckedChanged += new EventHandler(this.checkBoxPrintBackground_CheckedChanged);
       // 
       // dnsGridLocations
       // 
@@ -1328,7 +1316,7 @@ namespace VELVETO
       this.AutoScaleMode = AutoScaleMode.None;
       this.BackColor = Color.FromArgb(235, 235, 214);
       this.BorderStyle = BorderStyle.FixedSingle;
-      this.Controls.Add(this.checkBoxNoBackground);
+      this.Controls.Add(this.checkBoxPrintBackground);
       this.Controls.Add(this.buttonShowGridlines);
       this.Controls.Add(this.pictureBoxLeft);
       this.Controls.Add(this.pictureBoxDown);
