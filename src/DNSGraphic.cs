@@ -337,10 +337,6 @@ namespace VELVETO
                 {
                     if (Loc.Checked)
                     {
-                        Pt.X = Loc.Loc_X;
-                        Pt.Y = Loc.Loc_Y;
-                        Pt.Width = Loc.Width;
-                        Pt.Height = Loc.Height;
                         Pt = new Rectangle(Loc.Loc_X, Loc.Loc_Y, 0, 0);
                         return Pt;
                     }
@@ -481,8 +477,7 @@ namespace VELVETO
                 Next_Phase = NxPhase;
                 Current_Phase = CurPhase;
                 Communications_Phase = DNSSupport.Phase.Wait_Response;
-                string Cmd = Command_Que[Data_Index];
-                Send_Command(Cmd);
+                Send_Command(Command_Que[Data_Index]);
             }
             else
                 Communications_Phase = ErrPhase;

@@ -77,8 +77,7 @@ namespace VELVETO
                 Communications_Phase = DNSSupport.Phase.Wait_OK;
                 // Network address from the database as 16 upper-case hex digits: 0x1A gives
                 // "000000000000001A".
-                string Cmd = String.Format("ATS03={0}\r", DNM_Address.ToString("X16"));
-                Send_Command(Cmd);
+                Send_Command(String.Format("ATS03={0}\r", DNM_Address.ToString("X16")));
             }
             else
                 Communications_Phase = ErrPhase;
@@ -112,8 +111,7 @@ namespace VELVETO
                 Next_Phase = NxPhase;
                 Communications_Phase = DNSSupport.Phase.Wait_Response;
                 // Cmd is a format string whose {0} is filled with "0000".
-                string Cmd1 = String.Format(Cmd, "0000");
-                Send_Command(Cmd1);
+                Send_Command(String.Format(Cmd, "0000"));
             }
             else
                 Communications_Phase = ErrPhase;
@@ -864,15 +862,15 @@ namespace VELVETO
             // Each button is disabled when its neighbour, with wrap-around, is a manager, because
             // Select_Location ignores managers. With 5 locations at index 4, Forward looks at
             // index 0.
-            int Loc;
-            DNSLocation LocX;
+            int Neighbour_Index;
+            DNSLocation Location;
 
             Location_List.Clear();
 
             // Let's make our list.
             foreach (string L in Locations.Keys)
-                if (Locations.TryGetValue(L, out LocX))
-                    Location_List.Add(LocX);
+                if (Locations.TryGetValue(L, out Location))
+                    Location_List.Add(Location);
             // Deleted locations can leave the index past the end of the rebuilt list.
             if (Find_Location_Index >= Location_List.Count) Find_Location_Index = 0;
 
@@ -885,22 +883,22 @@ namespace VELVETO
             }
 
             // Cycle Through the Locations.
-            Loc = Find_Location_Index + 1;
-            if (Loc >= Location_List.Count)
-                Loc = 0;
+            Neighbour_Index = Find_Location_Index + 1;
+            if (Neighbour_Index >= Location_List.Count)
+                Neighbour_Index = 0;
 
-            LocX = Location_List[Loc];
-            if (LocX.Is_Manager)
+            Location = Location_List[Neighbour_Index];
+            if (Location.Is_Manager)
                 buttonForward.Enabled = false;
             else
                 buttonForward.Enabled = true;
 
-            Loc = Find_Location_Index - 1;
-            if (Loc < 0)
-                Loc = Location_List.Count - 1;
+            Neighbour_Index = Find_Location_Index - 1;
+            if (Neighbour_Index < 0)
+                Neighbour_Index = Location_List.Count - 1;
 
-            LocX = Location_List[Loc];
-            if (LocX.Is_Manager)
+            Location = Location_List[Neighbour_Index];
+            if (Location.Is_Manager)
                 buttonBack.Enabled = false;
             else
                 buttonBack.Enabled = true;

@@ -22,7 +22,7 @@ namespace VELVETO {
             Image_Index     = 0;
         }
         public bool Load_Image(string Full_File_Name) {
-            string File_Name;
+            string Path_Name;
             string Internal_Name;
             string Extension;
             int File_Size;
@@ -31,8 +31,8 @@ namespace VELVETO {
             try {
                 // The file must exist and its name must parse before any field is touched, so a
                 // failed load leaves the previous name, metafile flag and data in place.
-                if (File.Exists(Full_File_Name) && DNSSupport.Parse_File_Name(Full_File_Name, out File_Name, out Internal_Name, out Extension)) {
-                    DNSSupport.Set_Image_Path_Name(File_Name);
+                if (File.Exists(Full_File_Name) && DNSSupport.Parse_File_Name(Full_File_Name, out Path_Name, out Internal_Name, out Extension)) {
+                    DNSSupport.Set_Image_Path_Name(Path_Name);
                     this.File_Name = Full_File_Name;
                     Image_Name = Internal_Name;
                     Image_File_Info = new FileInfo(Full_File_Name);
