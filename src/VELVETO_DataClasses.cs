@@ -73,10 +73,10 @@ namespace VELVETO
 
         public Point64 To_Feet(int Zoom_Lvl)
         {
-            long XX, YY;
-            XX = X * DNSSupport.Scaling_Values[Zoom_Lvl];
-            YY = Y * DNSSupport.Scaling_Values[Zoom_Lvl];
-            return new Point64(XX, YY);
+            long X_Tmp, Y_Tmp;
+            X_Tmp = X * DNSSupport.Scaling_Values[Zoom_Lvl];
+            Y_Tmp = Y * DNSSupport.Scaling_Values[Zoom_Lvl];
+            return new Point64(X_Tmp, Y_Tmp);
         }
 
         static public Point64 Subtract_Points(Point64 Val1, Point64 Val2)
@@ -189,13 +189,13 @@ namespace VELVETO
 
         public Rectangle To_Grid(int Zoom_Lvl)
         {
-            long A, B, C, D;
-            A = Top / DNSSupport.Scaling_Values[Zoom_Lvl];
-            B = Left / DNSSupport.Scaling_Values[Zoom_Lvl];
-            C = Height / DNSSupport.Scaling_Values[Zoom_Lvl];
-            D = Width / DNSSupport.Scaling_Values[Zoom_Lvl];
+            long Top_Tmp, Left_Tmp, Height_Tmp, Width_Tmp;
+            Top_Tmp = Top / DNSSupport.Scaling_Values[Zoom_Lvl];
+            Left_Tmp = Left / DNSSupport.Scaling_Values[Zoom_Lvl];
+            Height_Tmp = Height / DNSSupport.Scaling_Values[Zoom_Lvl];
+            Width_Tmp = Width / DNSSupport.Scaling_Values[Zoom_Lvl];
             // The arguments are reordered to match Rectangle(x, y, width, height).
-            return new Rectangle((int)B, (int)A, (int)D, (int)C);
+            return new Rectangle((int)Left_Tmp, (int)Top_Tmp, (int)Width_Tmp, (int)Height_Tmp);
         }
 
         public void To_Feet(Rectangle R_Val, int Zoom_Lvl)
@@ -329,16 +329,16 @@ namespace VELVETO
         public static int Calculate_CheckSum(string Str)
         {
             int i, sum, b;
-            string ss;
+            string Record_Body;
             // Skips the two-character type field ("S1", "S2" and so on), then sums every hex byte
             // pair that follows, modulo 256. A valid record, checksum byte included, gives 0xFF.
             // For example, S1 03 0000 FC gives 03 + 00 + 00 + FC = 0xFF.
-            ss = Str.Substring(2);
+            Record_Body = Str.Substring(2);
             sum = 0;
             // A trailing odd character is ignored. Any non-hex pair makes Hex_Int32 throw.
-            for (i = 0; i <= ss.Length - 2; i += 2)
+            for (i = 0; i <= Record_Body.Length - 2; i += 2)
             {
-                b = S19Helpers.Hex_Int32(ss.Substring(i, 2));
+                b = S19Helpers.Hex_Int32(Record_Body.Substring(i, 2));
                 sum += b;
                 sum &= 0xFF;
             }
@@ -451,8 +451,8 @@ namespace VELVETO
         public static string Float_Hex(float FVal)
         {
             var bytes = BitConverter.GetBytes(FVal);
-            var S8 = BitConverter.ToUInt32(bytes, 0);
-            return S8.ToString("X8");
+            var iVal = BitConverter.ToUInt32(bytes, 0);
+            return iVal.ToString("X8");
         }
 
         // Extract the types, address, and data from S19 file line 
@@ -465,7 +465,7 @@ namespace VELVETO
         // Return true if formatting in string is correct
         private bool _Extract_S19_Data()
         {
-            string Str1, Str2;
+            string Count_Str, Address_Str;
             int I;
 
             // Initialize values
@@ -613,15 +613,15 @@ namespace VELVETO
                         {
                             return false;
                         }
-                        Str1 = S19_String.Substring(2, 2);
-                        Str2 = S19_String.Substring(4, 4);
+                        Count_Str = S19_String.Substring(2, 2);
+                        Address_Str = S19_String.Substring(4, 4);
                         // The data sits between the address and the final checksum byte.
                         Data_String = S19_String.Substring(8, S19_String.Length - 10);
                         // The count field covers the address, the data and the checksum. For S1
                         // that is 2 + n + 1 bytes, so 3 is subtracted. S2 subtracts 4 and S3
                         // subtracts 5.
-                        Length = Hex_Int32(Str1) - 3;
-                        Address = Hex_Int32(Str2);
+                        Length = Hex_Int32(Count_Str) - 3;
+                        Address = Hex_Int32(Address_Str);
                         // A count that disagrees with the actual data length breaks out of the
                         // switch and fails.
                         if (Data_String.Length / 2 == Length)
@@ -640,11 +640,11 @@ namespace VELVETO
                         {
                             return false;
                         }
-                        Str1 = S19_String.Substring(2, 2);
-                        Str2 = S19_String.Substring(4, 6);
+                        Count_Str = S19_String.Substring(2, 2);
+                        Address_Str = S19_String.Substring(4, 6);
                         Data_String = S19_String.Substring(10, S19_String.Length - 12);
-                        Length = Hex_Int32(Str1) - 4;
-                        Address = Hex_Int32(Str2);
+                        Length = Hex_Int32(Count_Str) - 4;
+                        Address = Hex_Int32(Address_Str);
                         if (Data_String.Length / 2 == Length)
                         {
                             return true;
@@ -661,11 +661,11 @@ namespace VELVETO
                         {
                             return false;
                         }
-                        Str1 = S19_String.Substring(2, 2);
-                        Str2 = S19_String.Substring(4, 8);
+                        Count_Str = S19_String.Substring(2, 2);
+                        Address_Str = S19_String.Substring(4, 8);
                         Data_String = S19_String.Substring(12, S19_String.Length - 14);
-                        Length = Hex_Int32(Str1) - 5;
-                        Address = Hex_Int32(Str2);
+                        Length = Hex_Int32(Count_Str) - 5;
+                        Address = Hex_Int32(Address_Str);
                         if (Data_String.Length / 2 == Length)
                         {
                             return true;
@@ -687,14 +687,14 @@ namespace VELVETO
                         {
                             return false;
                         }
-                        Str1 = S19_String.Substring(2, 2);
-                        Str2 = S19_String.Substring(4, 8);
+                        Count_Str = S19_String.Substring(2, 2);
+                        Address_Str = S19_String.Substring(4, 8);
                         if (S19_String.Length > 14)
                         {
                             Data_String = S19_String.Substring(12, S19_String.Length - 14);
                         }
-                        Length = Hex_Int32(Str1) - 5;
-                        Address = Hex_Int32(Str2);
+                        Length = Hex_Int32(Count_Str) - 5;
+                        Address = Hex_Int32(Address_Str);
                         // End records skip the length cross-check, and any data present is kept
                         // without comparing it to Length.
                         return true;
@@ -713,14 +713,14 @@ namespace VELVETO
                         {
                             return false;
                         }
-                        Str1 = S19_String.Substring(2, 2);
-                        Str2 = S19_String.Substring(4, 6);
+                        Count_Str = S19_String.Substring(2, 2);
+                        Address_Str = S19_String.Substring(4, 6);
                         if (S19_String.Length > 10)
                         {
                             Data_String = S19_String.Substring(10, S19_String.Length - 12);
                         }
-                        Length = Hex_Int32(Str1) - 4;
-                        Address = Hex_Int32(Str2);
+                        Length = Hex_Int32(Count_Str) - 4;
+                        Address = Hex_Int32(Address_Str);
                         return true;
                     }
                 case "S9":
@@ -737,14 +737,14 @@ namespace VELVETO
                         {
                             return false;
                         }
-                        Str1 = S19_String.Substring(2, 2);
-                        Str2 = S19_String.Substring(4, 4);
+                        Count_Str = S19_String.Substring(2, 2);
+                        Address_Str = S19_String.Substring(4, 4);
                         if (S19_String.Length > 10)
                         {
                             Data_String = S19_String.Substring(8, S19_String.Length - 10);
                         }
-                        Length = Hex_Int32(Str1) - 3;
-                        Address = Hex_Int32(Str2);
+                        Length = Hex_Int32(Count_Str) - 3;
+                        Address = Hex_Int32(Address_Str);
                         return true;
                     }
             }
