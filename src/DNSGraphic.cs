@@ -577,8 +577,8 @@ namespace VELVETO
             {
                 while (MainForm.serialPortDNM.BytesToRead > 0)
                 {
-                    char CR = (char)MainForm.serialPortDNM.ReadChar();
-                    if (CR == '\r')
+                    char Ch = (char)MainForm.serialPortDNM.ReadChar();
+                    if (Ch == '\r')
                     {
                         if (Rx_Buff.Length > 0)
                         {
@@ -591,9 +591,9 @@ namespace VELVETO
                     }
                     else
                     {
-                        if (!char.IsControl(CR))
+                        if (!char.IsControl(Ch))
                         {
-                            Rx_Buff += CR;
+                            Rx_Buff += Ch;
                             if (Rx_Buff.Length > 1024)
                                 Rx_Buff = "";
                         }
@@ -631,8 +631,8 @@ namespace VELVETO
             {
                 while (MainForm.serialPortDNM.BytesToRead > 0)
                 {
-                    char CR = (char)MainForm.serialPortDNM.ReadChar();
-                    if (CR == '\r')
+                    char Ch = (char)MainForm.serialPortDNM.ReadChar();
+                    if (Ch == '\r')
                     {
                         if (Rx_Buff.Length > 0)
                         {
@@ -649,9 +649,9 @@ namespace VELVETO
                     }
                     else
                     {
-                        if (!char.IsControl(CR))
+                        if (!char.IsControl(Ch))
                         {
-                            Rx_Buff += CR;
+                            Rx_Buff += Ch;
                             if (Rx_Buff.Length > 1024)
                                 Rx_Buff = "";
                         }

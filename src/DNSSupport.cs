@@ -101,16 +101,16 @@ namespace VELVETO {
       public static string Read_Line (DNS_Main Main, ref string Rx_Buff) {
          try {
             while (Main.serialPortDNM.BytesToRead > 0) {
-               char CR = (char) Main.serialPortDNM.ReadChar ();
-               if (CR == '\r') {
+               char Ch = (char) Main.serialPortDNM.ReadChar ();
+               if (Ch == '\r') {
                   if (Rx_Buff.Length > 0) {
                      string Line = Rx_Buff;
                      Rx_Buff = "";
                      Main.Set_Term_Message ("Rx: " + Line);
                      return Line;
                   }
-               } else if (!char.IsControl (CR)) {
-                  Rx_Buff += CR;
+               } else if (!char.IsControl (Ch)) {
+                  Rx_Buff += Ch;
                   if (Rx_Buff.Length > 1024)
                      Rx_Buff = "";
                }
