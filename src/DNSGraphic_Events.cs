@@ -251,7 +251,7 @@ namespace VELVETO
             Zoom_Window_Changed();
         }
         /// <summary>
-        /// User is zooming in.  Makes objects smaller.
+        /// User is zooming in.  Makes objects larger.
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
@@ -261,7 +261,7 @@ namespace VELVETO
             Zoom_Page(false);
         }
         /// <summary>
-        /// User is zooming out.  Makes objects larger.
+        /// User is zooming out.  Makes objects smaller.
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
