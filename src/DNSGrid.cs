@@ -184,8 +184,8 @@ namespace VELVETO {
          DNSSupport.Draw_Types Type = (DNSSupport.Draw_Types) DataBaseHelper.GetInt32 (Row, "Draw_Type");
          Rectangle R = Drawing_Bounds (Row, false), N = Drawing_Bounds (Row, true);
          if (Type == DNSSupport.Draw_Types.Line) {
-            double Length = (double) R.Width * R.Width + (double) R.Height * R.Height;
-            double T = Length == 0 ? 0 : Math.Max (0, Math.Min (1, ((P.X - R.Left) * (double) R.Width + (P.Y - R.Top) * (double) R.Height) / Length));
+            double Length_Squared = (double) R.Width * R.Width + (double) R.Height * R.Height;
+            double T = Length_Squared == 0 ? 0 : Math.Max (0, Math.Min (1, ((P.X - R.Left) * (double) R.Width + (P.Y - R.Top) * (double) R.Height) / Length_Squared));
             double DX = P.X - (R.Left + T * R.Width), DY = P.Y - (R.Top + T * R.Height);
             return DX * DX + DY * DY <= 9;
          }

@@ -98,7 +98,7 @@ namespace VELVETO
             }
             catch (Exception Ex)
             {
-                MessageBox.Show("Creating " + this.labelTitle.Text + ": " + Ex.Message, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show("Creating " + this.labelTitle.Text + ": " + Ex.Message, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
